@@ -183,6 +183,7 @@ public class HudScript : MonoBehaviour
 
         Invoke ("setCurrentSceneValue", 4.0f);
 
+        setPowerValues ();
         updatePowerCapacity ();
         SetSoundText ();
 
@@ -277,7 +278,7 @@ public class HudScript : MonoBehaviour
     }
     public void OnMinesPressed () {
         if (currentPower >= pMinesPower) {
-            currentPower -= pAirstrikePower;
+            currentPower -= pMinesPower;
             updatePowerBar ();
             mine.deployMines ();
             Methods.playSound (minePlotSound);
@@ -350,6 +351,11 @@ public class HudScript : MonoBehaviour
         isShieldOn = false;
     }
     void updatePowerBar () {
+        if (PowerBar) {
+            float fillAmount = (currentPower / PreferenceManager.getPlayePower ());
+            Vector3 scale = PowerBar.transform.localScale;
+            PowerBar.transform.localScale = new Vector3 (fillAmount, scale.y, scale.z);
+        }
     }
 
     public void updateHealthBar () {

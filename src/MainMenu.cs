@@ -401,10 +401,15 @@ public class MainMenu : MonoBehaviour
 
 	public void ShowConnectingScreen(string mesage)
 	{
+		messageToShowOnConnectionScreen = mesage;
+		isOnConnectingScreen = true;
+		ConnectingScreen.MoveToPostion(0, false);
 	}
 
 	public void HideConnectingScreen()
 	{
+		isOnConnectingScreen = false;
+		ConnectingScreen.MoveToPostion(1, false);
 	}
 
 	void enableFire()

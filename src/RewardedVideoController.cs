@@ -35,14 +35,18 @@ public class RewardedVideoController : MonoBehaviour {
     // Update is called once per frame
     void Update ()
 	{
-		HandleShowResult (ShowResult.Finished);
+		IsVideoLoaded = Advertisement.IsReady (zoneId);
 	}
 
 
 
     public bool ShowRVAd()
     {
-		return false;
+		if (!Advertisement.IsReady (zoneId))
+			return false;
+		options = new ShowOptions { resultCallback = HandleShowResult };
+		Advertisement.Show (zoneId, options);
+		return true;
     }
 
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Tapdaq;
 using UnityEngine.UI;
 
 public class TapdaqDemoGUI : MonoBehaviour {
@@ -19,7 +18,7 @@ public class TapdaqDemoGUI : MonoBehaviour {
         mgr = TapdaqManager.Instance;
     }
 
-    public void OnAdAvailable(Tapdaq.AdTypes type, Tapdaq.AdSizes AdSize)
+    public void OnAdAvailable(AdTypes type, AdSizes AdSize)
     {
         Debug.Log("Demo: Ad Is Available. [Type: " + type.ToString() + ", Size: " + AdSize);
 

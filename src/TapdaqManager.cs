@@ -6,12 +6,14 @@ public enum AdTypes {
     Video,
     Interstitial,
     CPCategory,
-    None
+    None,
+    Ad
 }
 
 public enum AdSizes {
     Large,
-    Medium
+    Medium,
+    Small
 }
 
 public class TapdaqManager : SingeltonBase<TapdaqManager> {
@@ -37,6 +39,10 @@ public class TapdaqManager : SingeltonBase<TapdaqManager> {
     public string IOS_CLIENT_KEY = null;
 
     public static bool isContentRetrived = false;
+
+    public bool IsRewardedAdReady() {
+        return IsVideoAdLoaded;
+    }
 
     public void InitTapdaq(AdAvailableDelegate sizeOfCrosspromotion, TapdaqReadyDelegate onTapdaqReady) {
         OnAdAvailable += sizeOfCrosspromotion;

@@ -1,0 +1,21 @@
+/// <summary>
+/// EnemySpawnManager declares a LevelManager but never assigns one. Its only use is the squad
+/// spawn (id -1), which SADLevelManager never returns.
+/// </summary>
+public class LevelManager
+{
+	public int generateEnemySpawnId()
+	{
+		return 404;
+	}
+
+	public int[] getEnemySquad()
+	{
+		return new int[0];
+	}
+
+	public int getCurrentLevelTotalEnemies()
+	{
+		return 0;
+	}
+}
