@@ -22,8 +22,8 @@ public class EnemyScript : MonoBehaviour
 	// A dead enemy is removed this many seconds after its death.
 	private const float DESPAWN_DELAY = 3f;
 
-	protected EnemyData data;
-	protected bool dead;
+	private EnemyData data;
+	private bool dead;
 	private bool deathPlayed;
 	private bool isSAD, isPAB, inPosition;
 	private Transform exit;
