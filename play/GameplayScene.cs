@@ -301,8 +301,13 @@ namespace Play
 		static void BuildPools()
 		{
 			PoolHandler pools = Make.Add<PoolHandler>("PoolHandler");
-			pools.bulletExplode = Make.Obj("BulletExplodePrefab", null, false);
-			pools.bulletHit = Make.Obj("BulletHitPrefab", null, false);
+			// MouseLook instantiates these two itself: active under a parked parent, so each copy
+			// lives (and removes itself) while the prefab does not.
+			GameObject prefabs = Make.Obj("EffectPrefabs", null, false);
+			pools.bulletExplode = Make.Obj("BulletExplodePrefab", prefabs);
+			pools.bulletExplode.AddComponent<DestroyAfterTime>();
+			pools.bulletHit = Make.Obj("BulletHitPrefab", prefabs);
+			pools.bulletHit.AddComponent<DestroyAfterTime>();
 			pools.shellPrefab = Make.Obj("ShellPrefab", null, false).transform;
 			pools.fireEffectPrefabs = Make.Many(4, i => Make.Obj("FireEffectPrefab" + i, null, false).transform);
 			pools.splatPrefab = Make.Add<BloodSplatScript>("BloodSplatPrefab", null, false);

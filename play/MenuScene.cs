@@ -142,12 +142,12 @@ namespace Play
 			Make.Fill(window, window.bossOverlay, "bossOverlayText");
 			Make.Fill(window, window.EndlessOverlay, "EndlessOverlayText");
 			Make.Fill(window, window.EndlessPanelTween.gameObject, "EndlessPanel");
-			// Tabs 0 missions, 1 boss, 2 endless, 3 special offer; locked boss and endless tabs.
+			// Tabs 0 missions, 1 boss, 2 endless, 3 special offer; the locked boss and endless tabs show while locked.
 			string[] tabs = { "MissionsTab", "BossTab", "EndlessTab", "SpecialOfferTab" };
 			GameObject tabBar = window.MissionsButtons.gameObject;
 			window.DisabledButtons = Make.Many(tabs.Length, i => Make.Button(tabs[i], tabBar));
 			window.SelectedButtons = Make.Many(tabs.Length, i => Make.Obj(tabs[i] + "Selected", tabBar));
-			Make.Fill(window, tabBar, "BossLockedButton", "EndlessLockedButton");
+			Make.Fill(window, tabBar, "-BossLockedButton", "-EndlessLockedButton");
 			window._3DModelsCameras = Make.Many(window.BossLevelInfo._LevelData.Length, i => Make.Add<Camera>("BossCamera" + (i + 1), root).gameObject);
 
 			// The special offer: the offered gun, its prices, and the congratulations on a purchase.
@@ -160,16 +160,19 @@ namespace Play
 			// The DLC episode screen.
 			GameObject dlc = window.DLC_craft_MissionsScreen.gameObject;
 			Make.Fill(window, dlc, "DLCTitle", "DLCTarget", "DLCDescription", "DLC_EnergyValue", "DLC_GoldValue", "DLC_XPValue", "DLCPrevButton",
-				"DLCNextButton", "DownloadingText", "progressBar", "ProgressBar", "DownloadOnDemand", "-onDemandDownloading", "-DownloadingBar",
+				"DLCNextButton", "DownloadingText", "DownloadOnDemand", "-onDemandDownloading", "-DownloadingBar",
 				"DLC_DownloadMission", "-DLC_DownloadMission_inactive", "-purchaseInfo", "ComingSoonRegion", "-RewardedButton", "DownloadDlcButton",
 				"DLCDownloadPanal", "DLCDownloadedPanal");
+			// The percentage and its bar are shown with the downloading bar.
+			Make.Fill(window, window.DownloadingBar, "progressBar", "ProgressBar");
 			window.snimationUpDown = window.DLC_DownloadMission.AddComponent<ScaleAnimation_new2>();
 
-			// Unlocking the episode with rewarded videos: one state per video.
+			// Unlocking the episode with rewarded videos: one state per video, and one slot more, since
+			// the polling keeps indexing States with the count after the last video.
 			GameObject videos = window.RewardedVideoDialog.gameObject;
 			Make.Fill(window, videos, "VideosWatched", "ShowRewardedVideoButton");
 			Make.Fill(window.ShowRewardedVideoButton, window.ShowRewardedVideoButton.gameObject, "LockedButton", "-UnLockedButton");
-			window.States = Make.Many(Constants.TotalRewardedVideoCount, i =>
+			window.States = Make.Many(Constants.TotalRewardedVideoCount + 1, i =>
 			{
 				RewardedVideoStateController state = Make.Add<RewardedVideoStateController>("Video" + (i + 1), videos);
 				Make.Fill(state, state.gameObject, "-NoVideoAvailAble", "PendingObject", "-ReadyObject", "-WatchedObject");

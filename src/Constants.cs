@@ -243,13 +243,14 @@ public class Constants
 		return null;
 	}
 
+	// Wraps into -180..180 first: MouseLook re-reads its pitch as -localEulerAngles.x (0..360).
 	public static float ClampAngle(float angle, float min, float max)
 	{
-		if (angle < -360f)
+		if (angle < -180f)
 		{
 			angle += 360f;
 		}
-		if (angle > 360f)
+		if (angle > 180f)
 		{
 			angle -= 360f;
 		}

@@ -190,7 +190,7 @@ public class DLC_Status_Loader : SingeltonBase<DLC_Status_Loader>
         }
         sizedDownloaded = (BL.percentProgress / 100) * sizedDownloaded;
         float afterwordSize = 0;
-        if (counter > 0 && counter < count)
+        if (counter > 0)
         {
             afterwordSize = array[counter - 1];
            

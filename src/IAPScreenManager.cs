@@ -6,6 +6,9 @@ using UnityEngine;
 /// </summary>
 public class IAPScreenManager : MonoBehaviour
 {
+	// The screen's content; it picks its panel each time it is enabled.
+	public InAppScreenHandler content;
+
 	public void onBACK()
 	{
 		FindObjectOfType<MainMenu>().isIAPView = false;
@@ -26,6 +29,8 @@ public class IAPScreenManager : MonoBehaviour
 	private void Open(bool cash)
 	{
 		Constants.CashSelected = cash;
+		content.gameObject.SetActive(false);
+		content.gameObject.SetActive(true);
 		FindObjectOfType<MainMenu>().isIAPView = true;
 		GetComponent<AnimateTweenUsingPositionArray>().MoveToPostion(0, false);
 	}

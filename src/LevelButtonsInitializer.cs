@@ -33,7 +33,7 @@ public class LevelButtonsInitializer : MonoBehaviour
 		Constants.CashReward = info.reward ;
 		Constants.Level_Message = info.message ;
 		Constants.Level_XP= info.xp;
-		Constants.Selected_Level = selectedLevel;
+		FindObjectOfType<Sniper3DLevelManager>().LevelSelected(selectedLevel - 1);
 		Constants.CurrentLevelRequiresSniper = info.isSniperLevel;
 		LevelData data =  LevelDataLoader.Instance.getLevelData(Constants.CURRENT_EPISODE , Constants.Selected_Level -1);
 		LMC.currentLevelData = data;

@@ -641,7 +641,7 @@ public class LevelWinFail : MonoBehaviour
             if (PreferenceManager.getLevelNumber() != 31 && Constants.Selected_Level == PreferenceManager.getLevelNumber() &&
                 Constants.Selected_Level > 0)
             {
-                PreferenceManager.setLevelNumber(Constants.Selected_Level);
+                PreferenceManager.setLevelNumber(Constants.Selected_Level + 1);
                 switch (Constants.Selected_Level)
                 {
                     case 2:

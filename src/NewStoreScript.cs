@@ -25,6 +25,12 @@ public class NewStoreScript : MonoBehaviour
 		// Stored under PreferenceManager's reserved lock-status key, per 0-based gun index:
 		// 0 means unlocked.
 		PlayerPrefs.SetInt("GunLocked" + gunMoveCounter, 0);
+		// In the menu, the shown balances follow the coins spent.
+		MainMenu menu = FindObjectOfType<MainMenu>();
+		if (menu != null)
+		{
+			menu.reloadCash();
+		}
 	}
 
 	public void OnSelectGun()

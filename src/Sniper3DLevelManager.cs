@@ -72,6 +72,8 @@ public class Sniper3DLevelManager : MonoBehaviour
 		MainMenu menu = FindObjectOfType<MainMenu>();
 		menu.moveGameModesScreenAway();
 		menu.LevelsMain.MoveToPostion(0, false, 0.5f);
-		FindObjectOfType<LevelWindowManager>().showEndlessUnlockRequirementMsg();
+		LevelWindowManager window = FindObjectOfType<LevelWindowManager>();
+		window.USM_MissionsScreen.MoveToPostion(0, false, 0f);
+		window.showEndlessUnlockRequirementMsg();
 	}
 }

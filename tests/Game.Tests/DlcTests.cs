@@ -1,0 +1,143 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Hosting;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The DLC episode on the mission window: the purchase or the rewarded-video unlock, the
+	/// episode download with its percentage, the craft environment, and the later levels that
+	/// download on demand.
+	/// </summary>
+	public class DlcTests
+	{
+		// A player past the tutorial, on the mission window's DLC episode screen.
+		static LevelWindowManager OpenEpisode()
+		{
+			GameRun.Boot();
+			Sniper3DTutorialPreferenceManager.SetHasBeenThroughGamePlayTutorial(true);
+			GameRun.Tap("MainMenu", "OnPlayButtonPressed");
+			GameRun.Tap("LevelWindowManager", "OnGoToCraft_Missions");
+			LevelWindowManager window = GameRun.Find<LevelWindowManager>();
+			Assert.True(Shown(window.DLC_craft_MissionsScreen));
+			return window;
+		}
+
+		static bool Shown(AnimateTweenUsingPositionArray panel)
+		{
+			return Vector3.Distance(panel.transform.localPosition, panel.positions[0]) < 0.01f;
+		}
+
+		// Runs the episode download to its end, reading the percentage once a second.
+		static List<int> Download(LevelWindowManager window)
+		{
+			List<int> shown = new List<int>();
+			for (int i = 0; i < 15 && !window.StartButton.activeSelf; i++)
+			{
+				GameRun.Wait(1f);
+				if (window.DownloadingBar.activeSelf)
+					shown.Add(int.Parse(window.progressBar.text.Split(' ')[0]));
+			}
+			return shown;
+		}
+
+		[Fact]
+		public void UnpaidEpisodeUnlocksWithVideosThenDownloadsAndShowsCraftEnvironment()
+		{
+			LevelWindowManager window = OpenEpisode();
+			Assert.Equal("0.99$", window.DownloadingText.text);
+
+			GameRun.Tap("LevelWindowManager", "onDownloadMissionsClicked");
+			Assert.False(Constants.SeasonBought);
+			Assert.True(Shown(window.RewardedVideoDialog));
+			Assert.True(window.RewardedButton.activeSelf);
+			GameRun.Wait(2f);
+			Assert.Equal(RewardedVideoStateController.VideoState.Ready, window.States[0].videoStat);
+
+			for (int video = 1; video <= Constants.TotalRewardedVideoCount; video++)
+			{
+				GameRun.Tap("LevelWindowManager", "CallRewardedVideo");
+				GameRun.Wait(2f);
+				Assert.Equal(video.ToString(), window.VideosWatched.text);
+				Assert.Equal(RewardedVideoStateController.VideoState.Watched, window.States[video - 1].videoStat);
+			}
+			Assert.True(window.ShowRewardedVideoButton.UnLockedButton.activeSelf);
+			// The polling goes on past the last video without fault.
+			Assert.Equal(RewardedVideoStateController.VideoState.Ready, window.States[Constants.TotalRewardedVideoCount].videoStat);
+
+			GameRun.Tap("LevelWindowManager", "RewardedVideoDownloadButton");
+			Assert.True(Constants.SeasonBought);
+			Assert.False(Shown(window.RewardedVideoDialog));
+			List<int> shown = Download(window);
+			Assert.True(shown.Count >= 2 && shown[0] > 0 && shown[shown.Count - 1] < 100, string.Join(",", shown));
+			for (int i = 1; i < shown.Count; i++)
+				Assert.True(shown[i] >= shown[i - 1], "percentage fell: " + string.Join(",", shown));
+			Assert.True(shown[shown.Count - 1] > shown[0]);
+
+			GameRun.Wait(1f);
+			Assert.True(window.StartButton.activeSelf);
+			Assert.False(window.DownloadingBar.activeSelf);
+			Assert.Equal("Download", window.DownloadingText.text);
+			Assert.NotNull(Host.Find("env_craft(Clone)"));
+			Assert.False(Host.Find("USM_Env").activeSelf);
+		}
+
+		[Fact]
+		public void VideoUnavailableCountsNothing()
+		{
+			LevelWindowManager window = OpenEpisode();
+			// No ad service: nothing is ever ready.
+			typeof(UnityEngine.Advertisements.Advertisement).GetMethod("Reset", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+			GameRun.Tap("LevelWindowManager", "onDownloadMissionsClicked");
+			GameRun.Wait(2f);
+			Assert.Equal(RewardedVideoStateController.VideoState.Pending, window.States[0].videoStat);
+			Assert.True(window.States[0].NoVideoAvailAble.activeSelf);
+
+			int events = GameAnalyticsSDK.GameAnalytics.Events.Count;
+			GameRun.Tap("LevelWindowManager", "CallRewardedVideo");
+			GameRun.Tap("LevelWindowManager", "RewardedVideoDownloadButton");
+			Assert.Equal(0, PreferenceManager.getRewardedVideoCount());
+			Assert.False(Constants.SeasonBought);
+			Assert.Contains("Design:MainMenu:Region2:RewardedVideoScreen:RewardedVideo1:NotAvailable", Since(events));
+		}
+
+		[Fact]
+		public void PaidEpisodeDownloadsAndLaterLevelsComeOnDemand()
+		{
+			LevelWindowManager window = OpenEpisode();
+			GoogleIAB.CompletePurchases = true;
+			GameRun.Tap("LevelWindowManager", "onDownloadMissionsClicked");
+			Assert.True(Constants.SeasonBought);
+			Assert.False(window.RewardedButton.activeSelf);
+			Download(window);
+			GameRun.Wait(1f);
+			Assert.True(window.StartButton.activeSelf);
+
+			// With DLC levels 1-3 won, the player steps on to level 4, whose bundle is not there yet.
+			PlayerPrefs.SetInt("UnlockedDLCLevel", 4);
+			for (int i = 0; i < 3; i++)
+				GameRun.Tap("LevelWindowManager", "OnNextMission");
+			Assert.Equal("4/11", window.DLCTitle.text);
+			Assert.False(window.DLCNextButton.enabled);
+			Assert.True(window.DownloadOnDemand.activeSelf);
+			Assert.False(window.StartButton.activeSelf);
+
+			GameRun.Send("LevelWindowManager", "DownloadAssetOnDemand");
+			Assert.True(window.onDemandDownloading.activeSelf);
+			GameRun.Wait(2f);
+			Assert.False(window.onDemandDownloading.activeSelf);
+			Assert.False(window.DownloadOnDemand.activeSelf);
+			Assert.True(window.StartButton.activeSelf);
+			Assert.True(GameRun.Find<BundleLoaderManager>().isAssetInCache("level3_craft"));
+		}
+
+		static List<string> Since(int count)
+		{
+			List<string> events = new List<string>();
+			for (int i = count; i < GameAnalyticsSDK.GameAnalytics.Events.Count; i++)
+				events.Add(GameAnalyticsSDK.GameAnalytics.Events[i]);
+			return events;
+		}
+	}
+}
