@@ -10,7 +10,7 @@ namespace UnityEngine
 
 		public Transform transform { get { return go is null ? null : go.transformComponent; } }
 
-		public string tag { get { return go.tag; } set { go.tag = value; } }
+		public string tag { get { return go.tag; } }
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 

@@ -11,16 +11,13 @@ namespace UnityEngine
 	// A box in its transform's space; Physics.Raycast hits it.
 	public class BoxCollider : Collider
 	{
-		public Vector3 center { get; set; }
+		internal Vector3 center { get; set; }
 		public Vector3 size { get; set; } = Vector3.one;
 	}
 
 	public enum ForceMode
 	{
-		Force = 0,
-		Impulse = 1,
-		VelocityChange = 2,
-		Acceleration = 5
+		Impulse = 1
 	}
 
 	public class Rigidbody : Component
@@ -29,7 +26,7 @@ namespace UnityEngine
 		public bool isKinematic { get; set; }
 
 		// No simulation: a force changes nothing.
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { }
+		public void AddForce(Vector3 force, ForceMode mode) { }
 	}
 
 	public class CharacterJoint : Component
@@ -39,7 +36,7 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled { get; set; } = true;
-		public Material[] materials { get; set; } = new Material[0];
+		public Material[] materials { get; } = new Material[0];
 	}
 
 	public class SkinnedMeshRenderer : Renderer
@@ -77,7 +74,6 @@ namespace UnityEngine
 	public enum AnimatorUpdateMode
 	{
 		Normal = 0,
-		AnimatePhysics = 1,
 		UnscaledTime = 2
 	}
 
@@ -166,7 +162,7 @@ namespace UnityEngine
 	{
 		internal AsyncOperation() { }
 
-		public bool isDone { get; internal set; }
+		internal bool isDone { get; set; }
 	}
 
 	// A stand-in bundle: every asset it is asked for is a blank prefab GameObject named after the asset.
@@ -220,7 +216,7 @@ namespace UnityEngine
 	}
 
 	[System.AttributeUsage(System.AttributeTargets.Field)]
-	public sealed class SerializeField : System.Attribute
+	internal sealed class SerializeField : System.Attribute
 	{
 	}
 }

@@ -94,6 +94,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public void SendMessage(string methodName) { Engine.SendMessage(this, methodName, Engine.NoArg); }
+		internal void SendMessage(string methodName) { Engine.SendMessage(this, methodName, Engine.NoArg); }
 	}
 }

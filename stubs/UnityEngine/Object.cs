@@ -10,14 +10,6 @@ namespace UnityEngine
 {
 	public enum HideFlags
 	{
-		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSaveInBuild = 16,
-		DontUnloadUnusedAsset = 32,
-		DontSave = 52,
 		HideAndDontSave = 61
 	}
 
@@ -29,7 +21,7 @@ namespace UnityEngine
 		public string name
 		{
 			get { Component c = this as Component; return c is null ? objectName : (c.gameObject is null ? "" : c.gameObject.name); }
-			set { Component c = this as Component; if (c is null) objectName = value; else if (c.gameObject is not null) c.gameObject.name = value; }
+			internal set { Component c = this as Component; if (c is null) objectName = value; else if (c.gameObject is not null) c.gameObject.name = value; }
 		}
 
 		// Kept but never acted on: hideFlags hide nothing here.

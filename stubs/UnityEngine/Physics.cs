@@ -13,8 +13,6 @@ namespace UnityEngine
 
 		public Vector3 point { get { return hitPoint; } }
 
-		public float distance { get { return hitDistance; } }
-
 		// The Rigidbody on the collider's object or its nearest parent that has one.
 		public Rigidbody rigidbody
 		{

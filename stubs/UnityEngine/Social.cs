@@ -8,7 +8,6 @@ namespace UnityEngine.SocialPlatforms
 	{
 		bool authenticated { get; }
 		string id { get; }
-		string userName { get; }
 
 		void Authenticate(System.Action<bool> callback);
 	}

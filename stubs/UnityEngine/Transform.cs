@@ -36,7 +36,7 @@ namespace UnityEngine
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
+		public Vector3 forward { get { return Quaternion.Mul(rotation, Vector3.forward); } }
 
 		// Setting the parent keeps the world position, rotation and (as far as it can) scale, as Unity does.
 		public Transform parent
@@ -105,20 +105,20 @@ namespace UnityEngine
 
 		internal Vector3 TransformPoint(Vector3 p)
 		{
-			Vector3 v = lp + lr * Vector3.Scale(ls, p);
+			Vector3 v = lp + Quaternion.Mul(lr, Vector3.Scale(ls, p));
 			return parentTransform is null ? v : parentTransform.TransformPoint(v);
 		}
 
 		internal Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 v = parentTransform is null ? p : parentTransform.InverseTransformPoint(p);
-			return Vector3.Divide(Quaternion.Inverse(lr) * (v - lp), ls);
+			return Vector3.Divide(Quaternion.Mul(Quaternion.Inverse(lr), v - lp), ls);
 		}
 
 		internal Vector3 InverseTransformVector(Vector3 d)
 		{
 			Vector3 v = parentTransform is null ? d : parentTransform.InverseTransformVector(d);
-			return Vector3.Divide(Quaternion.Inverse(lr) * v, ls);
+			return Vector3.Divide(Quaternion.Mul(Quaternion.Inverse(lr), v), ls);
 		}
 	}
 }
