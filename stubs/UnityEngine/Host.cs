@@ -45,7 +45,8 @@ namespace UnityEngine.Hosting
 
 		public static void SendApplicationPause(bool paused) { Engine.Broadcast("OnApplicationPause", paused); }
 
-		// Destroys everything (no messages), forgets the scenes and leaves the engine as new.
+		// Destroys everything (OnDisable and OnDestroy are sent), forgets the scenes, restarts the random
+		// sequence and leaves the engine as new.
 		public static void Reset()
 		{
 			Engine.Reset();
@@ -56,6 +57,7 @@ namespace UnityEngine.Hosting
 			Social.Reset();
 			Advertisements.Advertisement.Reset();
 			LayerMask.Reset();
+			Random.Reset();
 		}
 
 		public static bool QuitRequested { get { return Engine.quitRequested; } }

@@ -278,5 +278,8 @@ namespace UnityEngine
 
 		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
+
+		// The host's reset starts the same sequence every time.
+		internal static void Reset() { rng = new System.Random(0); }
 	}
 }

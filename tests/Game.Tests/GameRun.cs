@@ -1,5 +1,7 @@
+using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.Hosting;
 using Xunit;
@@ -21,10 +23,32 @@ namespace Game.Tests
 		public static void Boot()
 		{
 			Host.Reset();
-			GameServer.Reachable = true;
-			GoogleIAB.CompletePurchases = false;
-			((List<GooglePurchase>)typeof(GoogleIAB).GetField("owned", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+			FreshStatics();
 			Play.Program.Boot();
+		}
+
+		// The game assembly's static fields (the game's classes, its plug-in and server stand-ins) as the
+		// process starts, so that each test begins as a new process would.
+		static readonly List<KeyValuePair<FieldInfo, object>> statics = new List<KeyValuePair<FieldInfo, object>>();
+
+		[ModuleInitializer]
+		internal static void TakeStatics()
+		{
+			foreach (Type type in typeof(Constants).Assembly.GetTypes())
+			{
+				if (type.ContainsGenericParameters || type.IsDefined(typeof(CompilerGeneratedAttribute), false))
+					continue;
+				foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!field.IsLiteral && !field.IsInitOnly)
+						statics.Add(new KeyValuePair<FieldInfo, object>(field, field.GetValue(null)));
+			}
+		}
+
+		static void FreshStatics()
+		{
+			foreach (KeyValuePair<FieldInfo, object> field in statics)
+				field.Key.SetValue(null, field.Value);
+			((List<GooglePurchase>)typeof(GoogleIAB).GetField("owned", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		}
 
 		/// <summary>
@@ -53,9 +77,9 @@ namespace Game.Tests
 			Host.Run(seconds, Frame);
 		}
 
-		public static T Find<T>() where T : Object
+		public static T Find<T>() where T : UnityEngine.Object
 		{
-			return Object.FindObjectOfType<T>();
+			return UnityEngine.Object.FindObjectOfType<T>();
 		}
 
 		public static string Text(string name)
