@@ -75,14 +75,6 @@ namespace Play
 			return items;
 		}
 
-		public static void Set(object target, string field, object value)
-		{
-			FieldInfo info = target.GetType().GetField(field, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-			if (info == null)
-				throw new MissingFieldException(target.GetType().Name, field);
-			info.SetValue(target, value);
-		}
-
 		/// <summary>
 		/// Creates one child of parent per named field of owner, of the kind the field's type asks
 		/// for, and assigns it. A spec "-name" makes the object start inactive; "name=text" gives a

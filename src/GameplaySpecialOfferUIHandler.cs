@@ -26,15 +26,4 @@ public class GameplaySpecialOfferUIHandler : MonoBehaviour
 	{
 		tryGunPanel.SetActive(true);
 	}
-
-	/// <summary>
-	/// Accepting replays the mission with the offered gun: while TryGunOfferActive is 1,
-	/// PreferenceManager.getSelectedGun answers the offer's gun.
-	/// </summary>
-	void OnTryGunAccepted()
-	{
-		tryGunPanel.SetActive(false);
-		SingeltonBase<SmartDiscountManager>.Instance.TryGunOfferActive = 1;
-		FindObjectOfType<LevelWinFail>().RestartMission();
-	}
 }

@@ -1,6 +1,6 @@
 /// <summary>
-/// EnemySpawnManager declares a LevelManager but never assigns one. Its only use is the squad
-/// spawn (id -1), which SADLevelManager never returns.
+/// EnemySpawnManager declares a LevelManager but never assigns one. Its uses are spawnRoutine,
+/// which nothing starts, and the squad spawn (id -1), which SADLevelManager never returns.
 /// </summary>
 public class LevelManager
 {

@@ -5,11 +5,6 @@ namespace GoogleMobileAds.Api
 {
 	public class BannerView
 	{
-		public void Show()
-		{
-			Debug.Log("GoogleMobileAds: banner shown");
-		}
-
 		public void Hide()
 		{
 			Debug.Log("GoogleMobileAds: banner hidden");
@@ -22,6 +17,6 @@ namespace GoogleMobileAds.Api
 
 	public class AdFailedToLoadEventArgs : System.EventArgs
 	{
-		public string Message { get; internal set; }
+		public string Message { get; }
 	}
 }

@@ -28,7 +28,7 @@ public class Tapdaq
 
 	public class TDVideoReward
 	{
-		public int RewardAmount { get; internal set; }
+		public int RewardAmount { get; }
 	}
 
 	public void Initialise(bool enabled, bool testMode, string applicationId, string clientKey, string htmlClientKey)
