@@ -35,6 +35,7 @@ public static class GoogleIAB
 
 	public static void purchaseProduct(string sku)
 	{
+		Debug.Log("GoogleIAB: purchase " + sku + (CompletePurchases ? "" : " (unpaid)"));
 		if (!CompletePurchases)
 		{
 			Later(() => GoogleIABManager.RaisePurchaseFailed("Purchase of " + sku + " failed: unpaid"));

@@ -42,6 +42,39 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void BossWin_PaysFourfold_CountsTheBossOnce_LeavesMissionsAsTheyAre()
+		{
+			MenuPlayer.Returning(10);
+			GameRun.Tap("MainMenu", "OnPlayButtonPressed");
+			GameRun.Tap("LevelWindowManager", "showBossUnlockRequirementMsg");
+			GameRun.Tap("MainMenu", "OnPlayButtonPressed");
+			GameRun.Wait(4f);
+			Assert.Equal("Boss1", Application.loadedLevelName);
+			LevelInfoManager info = SingeltonBase<LevelInfoManager>.Instance;
+			for (int round = 1; round <= 2; round++)
+			{
+				GameRun.Tap("MouseLook", "OnBeginPressed");
+				Mission.Kill(Mission.WaitFor(1, 30f)[0]);
+				GameRun.Find<HudScript>().lvlComplete();
+				GameRun.Wait(14f);
+				Assert.True(ResultShown());
+				Assert.Equal((4 * Constants.CashReward).ToString(), GameRun.Text("CashReward"));
+				Assert.Equal(1, info.BossLevelsCompleted);
+				Assert.Equal(10, info.UnlockedSniperLevel);
+				if (round == 1)
+				{
+					// A boss costs 2 of the 3 energy: refilled, Retry plays it again.
+					EnergyManager.FillEnergy();
+					MouseLook played = Mission.Look();
+					GameRun.Tap("LevelWinFail", "OnRetry");
+					GameRun.Wait(4f);
+					Assert.Equal("Boss1", Application.loadedLevelName);
+					Assert.NotSame(played, Mission.Look());
+				}
+			}
+		}
+
+		[Fact]
 		public void FirstMissionWon_StoresNextLevel_NextLoadsMission2()
 		{
 			Mission.WinFirst();
