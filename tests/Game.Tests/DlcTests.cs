@@ -20,13 +20,8 @@ namespace Game.Tests
 			GameRun.Tap("MainMenu", "OnPlayButtonPressed");
 			GameRun.Tap("LevelWindowManager", "OnGoToCraft_Missions");
 			LevelWindowManager window = GameRun.Find<LevelWindowManager>();
-			Assert.True(Shown(window.DLC_craft_MissionsScreen));
+			Assert.True(MenuPlayer.Shown(window.DLC_craft_MissionsScreen));
 			return window;
-		}
-
-		static bool Shown(AnimateTweenUsingPositionArray panel)
-		{
-			return Vector3.Distance(panel.transform.localPosition, panel.positions[0]) < 0.01f;
 		}
 
 		// Runs the episode download to its end, reading the percentage once a second.
@@ -50,7 +45,7 @@ namespace Game.Tests
 
 			GameRun.Tap("LevelWindowManager", "onDownloadMissionsClicked");
 			Assert.False(Constants.SeasonBought);
-			Assert.True(Shown(window.RewardedVideoDialog));
+			Assert.True(MenuPlayer.Shown(window.RewardedVideoDialog));
 			Assert.True(window.RewardedButton.activeSelf);
 			GameRun.Wait(2f);
 			Assert.Equal(RewardedVideoStateController.VideoState.Ready, window.States[0].videoStat);
@@ -68,7 +63,7 @@ namespace Game.Tests
 
 			GameRun.Tap("LevelWindowManager", "RewardedVideoDownloadButton");
 			Assert.True(Constants.SeasonBought);
-			Assert.False(Shown(window.RewardedVideoDialog));
+			Assert.False(MenuPlayer.Shown(window.RewardedVideoDialog));
 			List<int> shown = Download(window);
 			Assert.True(shown.Count >= 2 && shown[0] > 0 && shown[shown.Count - 1] < 100, string.Join(",", shown));
 			for (int i = 1; i < shown.Count; i++)
