@@ -13,11 +13,6 @@ namespace Game.Tests
 	/// </summary>
 	public class StoreTests
 	{
-		static bool Shown(AnimateTweenUsingPositionArray panel)
-		{
-			return Vector3.Distance(panel.transform.localPosition, panel.positions[0]) < 0.01f;
-		}
-
 		static bool Owned(string sku)
 		{
 			List<GooglePurchase> owned = (List<GooglePurchase>)typeof(GoogleIAB).GetField("owned", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
@@ -30,7 +25,7 @@ namespace Game.Tests
 			GameRun.Boot();
 			GameRun.Tap("MainMenu", "OnCash");
 			MainMenu menu = GameRun.Find<MainMenu>();
-			Assert.True(Shown(menu.IAPScreen));
+			Assert.True(MenuPlayer.Shown(menu.IAPScreen));
 			InAppScreenHandler screen = GameRun.Find<InAppScreenHandler>();
 			Assert.True(screen.CashPanel.activeSelf);
 
@@ -54,7 +49,7 @@ namespace Game.Tests
 			// The back key closes the in-app screen.
 			Host.PressKey(KeyCode.Escape);
 			GameRun.Wait(1f);
-			Assert.False(Shown(menu.IAPScreen));
+			Assert.False(MenuPlayer.Shown(menu.IAPScreen));
 		}
 
 		[Fact]
@@ -110,7 +105,7 @@ namespace Game.Tests
 			GameRun.Tap("MainMenu", "OnPlayButtonPressed");
 			GameRun.Tap("LevelWindowManager", "onSpecialOffersClicked");
 			LevelWindowManager window = GameRun.Find<LevelWindowManager>();
-			Assert.True(Shown(window.SpecialOfferPanel));
+			Assert.True(MenuPlayer.Shown(window.SpecialOfferPanel));
 			return window;
 		}
 
@@ -130,7 +125,7 @@ namespace Game.Tests
 			Assert.Equal((100 - offer.DiscountedPrice).ToString(), GameRun.Find<MainMenu>().coinCurrency.text);
 			Assert.True(Constants.getIsGunUnLocked(offer.GunId));
 			Assert.Equal(offer.GunId + 1, PlayerPrefs.GetInt("SelectedGun", 0));
-			Assert.True(Shown(window.CongratsPanel));
+			Assert.True(MenuPlayer.Shown(window.CongratsPanel));
 			Assert.Equal("Gun successfully bought", window.GunBuyRewradDescription.text);
 			// The next offer is another gun, running for the full offer time.
 			Assert.NotEqual(offer.GunId, SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject.GunId);
