@@ -12,6 +12,19 @@ public class ScopeZoomScript : MonoBehaviour
 	public float topZRot = 120f;
 
 	/// <summary>
+	/// The dial's press: while it is held, MouseLook's vertical drag turns the dial instead of the view.
+	/// </summary>
+	void OnDialPressed()
+	{
+		FindObjectOfType<MouseLook>().isZoomSlider = true;
+	}
+
+	void OnDialReleased()
+	{
+		FindObjectOfType<MouseLook>().isZoomSlider = false;
+	}
+
+	/// <summary>
 	/// Maps the dial linearly onto MouseLook.zoomLevel: lowZRot gives 0, topZRot gives 1.
 	/// </summary>
 	public void UpdateZoomLevel()

@@ -199,8 +199,14 @@ namespace Game.Tests
 			float target = (look.maxFOV - look.minFOV) * look.zoomLevel + look.minFOV;
 			Assert.True(look.isZoomed);
 			Assert.InRange(camera.fieldOfView, target - 0.5f, target + 0.5f);
-			// What the scope dial sets.
-			look.zoomLevel = 1f;
+			// Held, the scope dial takes the vertical drag, turned to its top it widens the view fully,
+			// and the view itself does not move.
+			float pitch = Mission.Pitch();
+			GameRun.Send("ScopeZoomDial", "OnDialPressed");
+			Mission.Drag(0f, 300f, 60);
+			GameRun.Send("ScopeZoomDial", "OnDialReleased");
+			Assert.Equal(1f, look.zoomLevel);
+			Assert.InRange(Mission.Pitch(), pitch - 1f, pitch + 1f);
 			GameRun.Wait(3f);
 			Assert.InRange(camera.fieldOfView, look.maxFOV - 0.5f, look.maxFOV + 0.5f);
 
