@@ -34,9 +34,17 @@ namespace Game.Tests
 		// Mission 1 (the tutorial) played to a win: the result screen is up.
 		static void WinFirstMission()
 		{
-			GameRun.Tap("MainMenu", "OnPlayButtonPressed");
-			GameRun.Wait(2f);
-			Assert.Equal("Level0", Application.loadedLevelName);
+			WinMission("Level0", 1);
+		}
+
+		// Play pressed as often as it takes to start the level, then the level won: the result screen is up.
+		static void WinMission(string level, int plays)
+		{
+			for (int i = 0; i < plays; i++)
+				GameRun.Tap("MainMenu", "OnPlayButtonPressed");
+			for (int i = 0; i < 10 && Application.loadedLevelName != level; i++)
+				GameRun.Wait(1f);
+			Assert.Equal(level, Application.loadedLevelName);
 			GameRun.Tap("MouseLook", "OnBeginPressed");
 			// What the enemy handler does when the last enemy falls.
 			Host.Send(GameRun.Find<HudScript>().gameObject, "lvlComplete");
@@ -202,13 +210,7 @@ namespace Game.Tests
 			// Winning mission 2 unlocks its achievement.
 			GameRun.Tap("LevelWinFail", "OnMainMenu");
 			GameRun.Wait(2f);
-			GameRun.Tap("MainMenu", "OnPlayButtonPressed");
-			GameRun.Tap("MainMenu", "OnPlayButtonPressed");
-			GameRun.Wait(4f);
-			Assert.Equal("Level1", Application.loadedLevelName);
-			GameRun.Tap("MouseLook", "OnBeginPressed");
-			Host.Send(GameRun.Find<HudScript>().gameObject, "lvlComplete");
-			GameRun.Wait(4f);
+			WinMission("Level1", 2);
 			IAchievement[] achievements = null;
 			Social.LoadAchievements(list => achievements = list);
 			Assert.Contains(achievements, a => a.id == "ACHIEVEMENT_ID_LEVEL_2" && a.percentCompleted == 100.0);

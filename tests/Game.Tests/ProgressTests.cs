@@ -58,13 +58,10 @@ namespace Game.Tests
 			GameRun.Wait(4f);
 			GameRun.Tap("MouseLook", "OnBeginPressed");
 			// Two soldiers, the second about 30 s after the first.
-			for (int second = 0; second < 60 && GameRun.Find<LevelWinFail>() == null; second++)
-			{
-				EnemyScript enemy = UnityEngine.Object.FindObjectsOfType<EnemyScript>().FirstOrDefault(e => !e.isDead());
-				if (enemy != null)
-					Shoot(enemy);
+			for (int k = 0; k < 2; k++)
+				Mission.Kill(Mission.WaitFor(1, 40f)[0]);
+			for (int second = 0; second < 20 && GameRun.Find<LevelWinFail>() == null; second++)
 				GameRun.Wait(1f);
-			}
 			GameRun.Wait(3f);
 			Assert.Equal(5, PreferenceManager.getXP());
 			GameRun.Tap("LevelWinFail", "OnMainMenu");
@@ -80,39 +77,6 @@ namespace Game.Tests
 			Assert.Equal(coins + 1, Constants.getPlayerCoins());
 			Assert.Equal(3f, EnergyManager.EnergyValue);
 			Assert.False(MenuPlayer.Shown(menu.LevelUp));
-		}
-
-		/// <summary>
-		/// Turns the view onto the enemy's head with drags, then zooms in and fires at once.
-		/// </summary>
-		static void Shoot(EnemyScript enemy)
-		{
-			MouseLook look = GameRun.Find<MouseLook>();
-			for (int i = 0; i < 8; i++)
-			{
-				Vector3 forward = look.transform.forward;
-				Vector3 to = enemy.transform.FindChild("Head").position - look.transform.position;
-				double turn = Degrees(Math.Atan2(to.x, to.z) - Math.Atan2(forward.x, forward.z));
-				turn -= 360.0 * Math.Round(turn / 360.0);
-				double raise = Degrees(Math.Atan2(to.y, Math.Sqrt(to.x * to.x + to.z * to.z)) - Math.Asin(forward.y));
-				if (Math.Abs(turn) < 0.3 && Math.Abs(raise) < 0.3)
-					break;
-				FingerDownDetector.HostFingerDown();
-				for (int frame = 0; frame < 90; frame++)
-				{
-					DragRecognizer.HostDrag(new Vector2((float)turn * 1.45f / 90f, (float)raise * 1.45f / 90f));
-					Host.Step(GameRun.Frame);
-				}
-			}
-			GameRun.Send("MouseLook", "ToggleZoom");
-			Host.PressKey(KeyCode.Space);
-			GameRun.Wait(0.5f);
-			GameRun.Send("MouseLook", "ToggleZoom");
-		}
-
-		static double Degrees(double radians)
-		{
-			return radians * 180.0 / Math.PI;
 		}
 
 		[Fact]
