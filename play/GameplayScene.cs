@@ -193,28 +193,23 @@ namespace Play
 		/// </summary>
 		static void Texts(string scene, HudScript hud, MouseLook look)
 		{
+			LevelData level = null;
 			if (scene.StartsWith("Level"))
-			{
-				LevelData level = LevelDataLoader.Instance.getLevelData(1, int.Parse(scene.Substring(5)));
-				hud.missionTitle.text = level.MissionTitle;
-				hud.Objective.text = level.Objective;
-				hud.Target.text = level.Target;
-				hud.Intel.text = level.Intel;
-				hud.WinMsg.text = level.WinMessage;
-				hud.FailMsg.text = level.FailMessage;
-				look.d2txt.text = level.Level_Message;
-			}
+				level = LevelDataLoader.Instance.getLevelData(1, int.Parse(scene.Substring(5)));
 			else if (scene.StartsWith("Boss"))
-			{
-				Sniper3DLevelData level = Levels.List("Boss")[int.Parse(scene.Substring(4)) - 1];
-				hud.missionTitle.text = "Boss " + scene.Substring(4);
-				hud.Target.text = level.Target;
-				hud.Intel.text = level.Intel;
-			}
-			else
+				level = LevelDataLoader.Instance.getLevelData("Boss", int.Parse(scene.Substring(4)) - 1);
+			if (level == null)
 			{
 				hud.missionTitle.text = scene;
+				return;
 			}
+			hud.missionTitle.text = level.MissionTitle;
+			hud.Objective.text = level.Objective;
+			hud.Target.text = level.Target;
+			hud.Intel.text = level.Intel;
+			hud.WinMsg.text = level.WinMessage;
+			hud.FailMsg.text = level.FailMessage;
+			look.d2txt.text = level.Level_Message;
 		}
 
 		static void BuildSpawns(string scene, HudScript hud, PlayerScript player)

@@ -100,7 +100,8 @@ namespace Play
 				button.reward = missions[i].CashReward;
 				button.currentState = Make.Obj("CurrentState", go);
 				button.currentState.AddComponent<tk2dSprite>();
-				Make.Text("MasteryPercecntage", button.currentState);
+				// The scene's label and bar are those of a mastered mission: LevelButtonController keeps them then.
+				Make.Text("MasteryPercecntage", button.currentState, "100% Mastered");
 				button.bar = Make.Obj("MasteryBar", button.currentState).transform;
 				button.lockedState = Make.Obj("LockedState", go);
 				Make.Text("UnlockConditionText", button.lockedState);

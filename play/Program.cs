@@ -70,6 +70,8 @@ namespace Play
 				Gameplay("Boss" + i);
 			Gameplay("Endless");
 			Gameplay("DLC_Level");
+			// The downloaded craft environment keeps itself across scene loads.
+			Host.RegisterAsset(mAssetbundleNames.GetAssetBundleNameS(mAssetbundleNames.AssetBundleName.Env_Craft), env => env.AddComponent<DonotDestroy>());
 
 			Persistent.Create();
 			// One frame runs their Start; those that keep themselves there do so before the load.
@@ -121,12 +123,20 @@ namespace Play
 
 		/// <summary>
 		/// What a tapped button does: SendMessage to the object of that name, or else to the object
-		/// carrying a component of that type (active ones first). ARG goes as an int when it
-		/// parses, else as a string.
+		/// carrying a component of that type (active ones first, and of the objects of that name the
+		/// one on screen). ARG goes as an int when it parses, else as a string.
 		/// </summary>
 		static void Send(string name, string method, string word)
 		{
 			GameObject target = Host.Find(name);
+			foreach (GameObject go in Host.AllObjects())
+			{
+				if (go.name == name && go.activeInHierarchy && OnScreen(go.transform))
+				{
+					target = go;
+					break;
+				}
+			}
 			if (target == null)
 			{
 				Component component = Host.FindComponent(name);

@@ -35,10 +35,18 @@ public class LevelDataLoader
 	/// </summary>
 	public LevelData getLevelData(int episode, int index)
 	{
+		return getLevelData(episode.ToString(), index);
+	}
+
+	/// <summary>
+	/// Level index (0-based) of a named list, or null when there is none.
+	/// </summary>
+	public LevelData getLevelData(string list, int index)
+	{
 		JArray levels;
-		if (!lists.TryGetValue(episode.ToString(), out levels) || index < 0 || index >= levels.Count)
+		if (!lists.TryGetValue(list, out levels) || index < 0 || index >= levels.Count)
 		{
-			Debug.LogError("No level data for episode " + episode + ", index " + index);
+			Debug.LogError("No level data for list " + list + ", index " + index);
 			return null;
 		}
 		return levels[index].ToObject<LevelData>();

@@ -736,6 +736,8 @@ public class MainMenu : MonoBehaviour
 					// This is set before the call so that taps arriving during the network round
 					// trip are blocked by the check above.
 					GA_HasStarted = true;
+					// The mission window lists episode 1, whatever serial screen was opened before.
+					Constants.CURRENT_EPISODE = 1;
 					LoadGameAfterAllChecks();
 				}
 				else

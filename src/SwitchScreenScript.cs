@@ -16,7 +16,22 @@ public class SwitchScreenScript : MonoBehaviour
 		}
 		if (Target != "Menu")
 		{
-			LevelData data = LevelDataLoader.Instance.getLevelData(Constants.CURRENT_EPISODE, Constants.Selected_Level - 1);
+			// A boss level comes from the "Boss" list and a DLC level from "DLC" (Selected_Level is
+			// then the DLC level number); any other from the selected episode's missions.
+			LevelInfoManager info = SingeltonBase<LevelInfoManager>.Instance;
+			LevelData data;
+			if (info.SelectedLevelType == LevelInfoManager.LevelType.Boss)
+			{
+				data = LevelDataLoader.Instance.getLevelData("Boss", info.SelectedBossLevel - 1);
+			}
+			else if (info.SelectedLevelType == LevelInfoManager.LevelType.DLC)
+			{
+				data = LevelDataLoader.Instance.getLevelData("DLC", Constants.Selected_Level - 1);
+			}
+			else
+			{
+				data = LevelDataLoader.Instance.getLevelData(Constants.CURRENT_EPISODE, Constants.Selected_Level - 1);
+			}
 			LMC.currentLevelData = data;
 			if (data != null)
 			{

@@ -10,8 +10,8 @@ namespace AssetBundles
 	/// <summary>
 	/// Nothing is fetched from the server URL. A bundle not yet in Unity's cache "downloads" over a
 	/// few frames, with download.progress rising from 0 to 1; it is then put in the cache and its hash
-	/// is stored in PlayerPrefs under the bundle's name. A loaded bundle gives a blank GameObject for
-	/// any asset name.
+	/// is stored in PlayerPrefs under the bundle's name. A loaded bundle gives a prefab GameObject for
+	/// any asset name: what the host registered for it (Host.RegisterAsset), else blank.
 	/// </summary>
 	public static class AssetBundleManager
 	{

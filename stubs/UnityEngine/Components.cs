@@ -165,7 +165,8 @@ namespace UnityEngine
 		internal bool isDone { get; set; }
 	}
 
-	// A stand-in bundle: every asset it is asked for is a blank prefab GameObject named after the asset.
+	// A stand-in bundle: every asset it is asked for is a prefab GameObject named after the asset, blank
+	// unless the host registered what it holds (Host.RegisterAsset).
 	public class AssetBundle : Object
 	{
 		readonly Dictionary<string, GameObject> assets = new Dictionary<string, GameObject>();
@@ -179,8 +180,12 @@ namespace UnityEngine
 			if (type is null || type.IsAssignableFrom(typeof(GameObject)))
 			{
 				GameObject asset;
+				System.Action<GameObject> fill;
 				if (!assets.TryGetValue(name, out asset) || asset.destroyed)
+				{
 					assets[name] = asset = new GameObject(name, true);
+					if (Engine.assets.TryGetValue(name, out fill)) fill(asset);
+				}
 				request.asset = asset;
 			}
 			return request;

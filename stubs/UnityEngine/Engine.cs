@@ -25,6 +25,7 @@ namespace UnityEngine
 		static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<KeyValuePair<int, System.Action>> posts = new List<KeyValuePair<int, System.Action>>();
 		static readonly List<KeyValuePair<string, System.Action>> scenes = new List<KeyValuePair<string, System.Action>>();
+		internal static readonly Dictionary<string, System.Action<GameObject>> assets = new Dictionary<string, System.Action<GameObject>>();
 
 		// While hold > 0 (a scene builder or an Instantiate runs) Awake/OnEnable wait in pending.
 		static int hold;
@@ -520,6 +521,9 @@ namespace UnityEngine
 				foreach (object item in (IList)value) list.Add(Remap(item, map));
 				return list;
 			}
+			// A dictionary (an Animator's parameters) is copied, so that each clone has its own.
+			if (value is not null && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(Dictionary<,>))
+				return System.Activator.CreateInstance(value.GetType(), value);
 			return value;
 		}
 
@@ -700,6 +704,7 @@ namespace UnityEngine
 			invokes.Clear();
 			posts.Clear();
 			scenes.Clear();
+			assets.Clear();
 			pendingLoad = -1;
 			pendingOperation = null;
 			frame = 0;

@@ -9,6 +9,9 @@ namespace UnityEngine.Hosting
 		// Build order = registration order (the index for Application.LoadLevel(int)).
 		public static void RegisterScene(string name, System.Action build) { Engine.RegisterScene(name, build); }
 
+		// What a bundle's asset of that name holds: fill runs on each asset GameObject a bundle makes.
+		public static void RegisterAsset(string name, System.Action<GameObject> fill) { Engine.assets[name] = fill; }
+
 		// Loads now, as Application.LoadLevel would at the end of a frame.
 		public static void LoadScene(string name)
 		{

@@ -212,8 +212,8 @@ namespace Game.Tests
 		public void SoldierAnimation_RunsIdlesFiresAndDies_ARunningSoldierFallsStanding()
 		{
 			Host.Reset();
-			SoldierAnimScript firing = null, running = null;
-			Host.RegisterScene("Soldiers", () => { firing = Soldier("Firing"); running = Soldier("Running"); });
+			SoldierAnimScript firing = null;
+			Host.RegisterScene("Soldiers", () => firing = Soldier("Firing"));
 			Host.LoadScene("Soldiers");
 			firing.GetComponent<Animator>().SetInteger("Anim", AnimIdle);
 			Host.Step();
@@ -223,10 +223,15 @@ namespace Game.Tests
 			Assert.Equal(SoldierAnimScript.A_IDLE, Anim(firing));
 			firing.setAnimState(SoldierAnimScript.A_FIRE);
 			Assert.Equal(SoldierAnimScript.A_FIRE, Anim(firing));
-			firing.setAnimState(SoldierAnimScript.A_DEATHSITTING);
-			Assert.Equal(SoldierAnimScript.A_DEATHSITTING, Anim(firing));
 
+			// A soldier spawned as a copy of another has its own animator: it runs, the first fires on.
+			SoldierAnimScript running = ((GameObject)Object.Instantiate(firing.gameObject)).GetComponent<SoldierAnimScript>();
+			Host.Step();
+			Assert.Equal(SoldierAnimScript.A_RUN, Anim(running));
+			Assert.Equal(SoldierAnimScript.A_FIRE, Anim(firing));
+			firing.setAnimState(SoldierAnimScript.A_DEATHSITTING);
 			running.setAnimState(SoldierAnimScript.A_DEATHSITTING);
+			Assert.Equal(SoldierAnimScript.A_DEATHSITTING, Anim(firing));
 			Assert.Equal(SoldierAnimScript.A_DEATHSTANDING, Anim(running));
 		}
 

@@ -76,6 +76,15 @@ namespace Game.Tests
 			Assert.Equal("Download", window.DownloadingText.text);
 			Assert.NotNull(Host.Find("env_craft(Clone)"));
 			Assert.False(Host.Find("USM_Env").activeSelf);
+
+			// DLC level 1 plays its own data, in the craft environment placed on the menu.
+			GameRun.Tap("MainMenu", "OnPlayButtonPressed");
+			GameRun.Wait(3f);
+			Assert.Equal("DLC_Level", Application.loadedLevelName);
+			Assert.Equal("Craft site 1", Constants.MissionTitle);
+			Assert.Equal(300, Constants.CashReward);
+			Assert.True(Host.Find("env_craft(Clone)").activeInHierarchy);
+			Assert.False(Host.Find("USM_Env").activeSelf);
 		}
 
 		[Fact]

@@ -50,6 +50,8 @@ namespace Game.Tests
 			GameRun.Tap("MainMenu", "OnPlayButtonPressed");
 			GameRun.Wait(4f);
 			Assert.Equal("Boss1", Application.loadedLevelName);
+			// The boss level's own data, not the selected mission's.
+			Assert.Equal("Boss 1: The Warlord", GameRun.Text("Target"));
 			LevelInfoManager info = SingeltonBase<LevelInfoManager>.Instance;
 			for (int round = 1; round <= 2; round++)
 			{
@@ -58,7 +60,8 @@ namespace Game.Tests
 				GameRun.Find<HudScript>().lvlComplete();
 				GameRun.Wait(14f);
 				Assert.True(ResultShown());
-				Assert.Equal((4 * Constants.CashReward).ToString(), GameRun.Text("CashReward"));
+				// Four times the boss's cash: the gold the mission window showed.
+				Assert.Equal("2000", GameRun.Text("CashReward"));
 				Assert.Equal(1, info.BossLevelsCompleted);
 				Assert.Equal(10, info.UnlockedSniperLevel);
 				if (round == 1)

@@ -102,16 +102,20 @@ namespace Game.Tests
 			Assert.Equal("Master Mission 3\n     To Unlock", four.FindChild("LockedState").FindChild("UnlockConditionText").GetComponent<TextMesh>().text);
 			Assert.Equal("Mission 4", four.FindChild("MissionNumber").GetComponent<TextMesh>().text);
 
-			GameRun.Tap("MainMenu", "OnSerialHuntPressed1");
-			Assert.True(MenuPlayer.Shown(menu.LevelsSerial[0]));
-			GameRun.Tap("3", "OnSerialHuntPressed");
-			Assert.Equal("Eliminate 3 hostiles.", GameRun.Text("message"));
-			Assert.Equal("300", GameRun.Text("reward"));
+			// Episode 2's third mission is played with episode 2's data.
+			GameRun.Tap("MainMenu", "OnSerialHuntPressed2");
+			Transform episode = menu.LevelsSerial[1].transform;
+			Assert.True(MenuPlayer.Shown(menu.LevelsSerial[1]));
+			Host.Send(episode.FindChild("MissionButtons").FindChild("3").gameObject, "OnSerialHuntPressed");
+			GameRun.Wait(1f);
+			Assert.Equal("Eliminate 5 hostiles.", episode.FindChild("message").GetComponent<TextMesh>().text);
+			Assert.Equal("420", episode.FindChild("reward").GetComponent<TextMesh>().text);
 			Assert.Equal(3, Constants.Selected_Level);
 			GameRun.Send("MainMenu", "OnPlayButtonPressedNew");
 			GameRun.Wait(5f);
 			Assert.Equal("Level2", Application.loadedLevelName);
-			Assert.Equal("Mission 3", Constants.MissionTitle);
+			Assert.Equal("Harbour 3", Constants.MissionTitle);
+			Assert.Equal(5, Methods.calculateSum(LMC.currentLevelData.enemyCount));
 		}
 
 		static string Mastery(string button)
@@ -123,6 +127,10 @@ namespace Game.Tests
 		public void StartSpendsEnergyAfterTheServerAndLoadsTheLevelWithItsData()
 		{
 			MenuPlayer.Returning(unlocked: 7);
+			// An episode screen opened and left first does not change the mission window's episode.
+			GameRun.Tap("MainMenu", "OnSerialHuntPressed2");
+			MenuPlayer.Back();
+			MenuPlayer.Back();
 			GameRun.Tap("MainMenu", "OnPlayButtonPressed");
 			GameRun.Tap("MainMenu", "OnPlayButtonPressed");
 			Assert.Equal(2f, EnergyManager.EnergyValue);
