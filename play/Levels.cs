@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace Play
 {
 	/// <summary>
@@ -19,19 +17,11 @@ namespace Play
 		}
 
 		/// <summary>
-		/// The missions of an episode; none when the data holds no list for it.
+		/// The missions of an episode.
 		/// </summary>
 		public static LevelData[] Missions(int episode)
 		{
-			Sniper3DLevelData[] shown;
-			try
-			{
-				shown = List(episode.ToString());
-			}
-			catch (KeyNotFoundException)
-			{
-				return new LevelData[0];
-			}
+			Sniper3DLevelData[] shown = List(episode.ToString());
 			LevelData[] missions = new LevelData[shown.Length];
 			for (int i = 0; i < missions.Length; i++)
 				missions[i] = LevelDataLoader.Instance.getLevelData(episode, i);

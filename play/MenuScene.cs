@@ -87,7 +87,7 @@ namespace Play
 			buttons.content = buttons.transform;
 
 			LevelData[] missions = Levels.Missions(episode);
-			Sniper3DLevelData[] shown = missions.Length > 0 ? Levels.List(episode.ToString()) : new Sniper3DLevelData[0];
+			Sniper3DLevelData[] shown = Levels.List(episode.ToString());
 			for (int i = 0; i < missions.Length; i++)
 			{
 				GameObject go = Make.Button((i + 1).ToString(), buttons.gameObject);

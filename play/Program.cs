@@ -128,7 +128,7 @@ namespace Play
 		/// </summary>
 		static void Send(string name, string method, string word)
 		{
-			GameObject target = Host.Find(name);
+			GameObject target = null;
 			foreach (GameObject go in Host.AllObjects())
 			{
 				if (go.name == name && go.activeInHierarchy && OnScreen(go.transform))
@@ -137,6 +137,8 @@ namespace Play
 					break;
 				}
 			}
+			if (target == null)
+				target = Host.Find(name);
 			if (target == null)
 			{
 				Component component = Host.FindComponent(name);
