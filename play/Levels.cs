@@ -17,27 +17,27 @@ namespace Play
 		}
 
 		/// <summary>
-		/// The missions of an episode.
+		/// The levels of a named list, with their data.
 		/// </summary>
-		public static LevelData[] Missions(int episode)
+		public static LevelData[] Missions(string list)
 		{
-			Sniper3DLevelData[] shown = List(episode.ToString());
+			Sniper3DLevelData[] shown = List(list);
 			LevelData[] missions = new LevelData[shown.Length];
 			for (int i = 0; i < missions.Length; i++)
-				missions[i] = LevelDataLoader.Instance.getLevelData(episode, i);
+				missions[i] = LevelDataLoader.Instance.getLevelData(list, i);
 			return missions;
 		}
 
 		/// <summary>
 		/// How many level positions the spawn manager needs: one past the highest SADLevelPosition
-		/// or PABLevelPosition any mission names.
+		/// or PABLevelPosition any level names (the episodes', the boss levels' and the DLC levels').
 		/// </summary>
 		public static int PositionSets()
 		{
 			int sets = 1;
-			for (int episode = 1; episode <= Episodes; episode++)
+			foreach (string list in new[] { "1", "2", "3", "4", "Boss", "DLC" })
 			{
-				foreach (LevelData level in Missions(episode))
+				foreach (LevelData level in Missions(list))
 				{
 					if (level.SADLevelPosition + 1 > sets)
 						sets = level.SADLevelPosition + 1;

@@ -86,7 +86,7 @@ namespace Play
 			Make.Fill(buttons, screen.gameObject, "message", "reward");
 			buttons.content = buttons.transform;
 
-			LevelData[] missions = Levels.Missions(episode);
+			LevelData[] missions = Levels.Missions(episode.ToString());
 			Sniper3DLevelData[] shown = Levels.List(episode.ToString());
 			for (int i = 0; i < missions.Length; i++)
 			{

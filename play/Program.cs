@@ -170,7 +170,7 @@ namespace Play
 		/// A touch drag: the finger goes down, then moves DX, DY pixels in total, evenly over the
 		/// frames.
 		/// </summary>
-		static void Drag(float dx, float dy, int frames)
+		internal static void Drag(float dx, float dy, int frames)
 		{
 			FingerDownDetector.HostFingerDown();
 			Vector2 step = new Vector2(dx / frames, dy / frames);

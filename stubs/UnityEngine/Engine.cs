@@ -157,8 +157,7 @@ namespace UnityEngine
 					else
 					{
 						Refresh(b);
-						StopCoroutines(b);
-						invokes.RemoveAll(v => ReferenceEquals(v.owner, b));
+						Stop(b);
 					}
 				}
 			}

@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// What the gameplay tests share: reaching a mission as a player does, dragging, and shooting
+	/// What the gameplay tests share: reaching a mission as a player does, and shooting
 	/// unzoomed (the scope's sway only moves the view while zoomed), aimed by computing the view.
 	/// </summary>
 	static class Mission
@@ -110,16 +110,6 @@ namespace Game.Tests
 			GameRun.Wait(8f);
 		}
 
-		public static void Drag(float dx, float dy, int frames)
-		{
-			FingerDownDetector.HostFingerDown();
-			for (int i = 0; i < frames; i++)
-			{
-				DragRecognizer.HostDrag(new Vector2(dx / frames, dy / frames));
-				Host.Step(GameRun.Frame);
-			}
-		}
-
 		public static float Pitch()
 		{
 			return (float)System.Math.Asin(Look().transform.forward.y) * 57.29578f;
@@ -153,7 +143,7 @@ namespace Game.Tests
 			HudScript hud = GameRun.Find<HudScript>();
 
 			// A drag to the right and up turns the view that way.
-			Mission.Drag(30f, 10f, 30);
+			Play.Program.Drag(30f, 10f, 30);
 			Assert.True(Mission.Yaw() > 5f && Mission.Pitch() > 2f);
 
 			Mission.Shoot(Mission.Head(first), 0.2f);
@@ -186,12 +176,12 @@ namespace Game.Tests
 			MouseLook look = Mission.Look();
 			Camera camera = look.GetComponent<Camera>();
 
-			Mission.Drag(0f, 150f, 90);
+			Play.Program.Drag(0f, 150f, 90);
 			Assert.InRange(Mission.Pitch(), 59.9f, 60.1f);
 			// The next touch starts from where the view is (it once snapped down).
-			Mission.Drag(10f, 0f, 10);
+			Play.Program.Drag(10f, 0f, 10);
 			Assert.InRange(Mission.Pitch(), 59.9f, 60.1f);
-			Mission.Drag(0f, -200f, 90);
+			Play.Program.Drag(0f, -200f, 90);
 			Assert.InRange(Mission.Pitch(), -60.1f, -59.9f);
 
 			GameRun.Tap("MouseLook", "ToggleZoom");
@@ -203,7 +193,7 @@ namespace Game.Tests
 			// and the view itself does not move.
 			float pitch = Mission.Pitch();
 			GameRun.Send("ScopeZoomDial", "OnDialPressed");
-			Mission.Drag(0f, 300f, 60);
+			Play.Program.Drag(0f, 300f, 60);
 			GameRun.Send("ScopeZoomDial", "OnDialReleased");
 			Assert.Equal(1f, look.zoomLevel);
 			Assert.InRange(Mission.Pitch(), pitch - 1f, pitch + 1f);
