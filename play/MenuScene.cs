@@ -168,12 +168,11 @@ namespace Play
 			Make.Fill(window, window.DownloadingBar, "progressBar", "ProgressBar");
 			window.snimationUpDown = window.DLC_DownloadMission.AddComponent<ScaleAnimation_new2>();
 
-			// Unlocking the episode with rewarded videos: one state per video, and one slot more, since
-			// the polling keeps indexing States with the count after the last video.
+			// Unlocking the episode with rewarded videos: one state per video.
 			GameObject videos = window.RewardedVideoDialog.gameObject;
 			Make.Fill(window, videos, "VideosWatched", "ShowRewardedVideoButton");
 			Make.Fill(window.ShowRewardedVideoButton, window.ShowRewardedVideoButton.gameObject, "LockedButton", "-UnLockedButton");
-			window.States = Make.Many(Constants.TotalRewardedVideoCount + 1, i =>
+			window.States = Make.Many(Constants.TotalRewardedVideoCount, i =>
 			{
 				RewardedVideoStateController state = Make.Add<RewardedVideoStateController>("Video" + (i + 1), videos);
 				Make.Fill(state, state.gameObject, "-NoVideoAvailAble", "PendingObject", "-ReadyObject", "-WatchedObject");

@@ -280,6 +280,7 @@ public class BundleLoaderManager : MonoBehaviour
             try
             {
                 Debug.Log("Loading...");
+                infoText = "Loading...";
                 if (AssetBundleManager.download.error == null)
                 {
                     infoText = "Loading... : " + AssetBundleManager.download.progress * 100;
@@ -290,9 +291,6 @@ public class BundleLoaderManager : MonoBehaviour
                     infoText = "Loading... : " + 0;
                     percentProgress = 0;
                 }
-
-
-                infoText = "Loading...";
             }
             catch (Exception e)
             {

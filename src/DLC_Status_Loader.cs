@@ -55,7 +55,7 @@ public class DLC_Status_Loader : SingeltonBase<DLC_Status_Loader>
     public bool isAllAssetsLoaded()
     {
         count = ListOfDownLoadAbleAssets.Length;
-        counter = 0;
+        int counter = 0;
         if (BL == null)
         {
             BL = FindObjectOfType<BundleLoaderManager>() as BundleLoaderManager;
@@ -181,7 +181,7 @@ public class DLC_Status_Loader : SingeltonBase<DLC_Status_Loader>
         // about 33.3%.
         float totalarraysize = array[count - 1];
         
-        float sizedDownloaded = 4f;
+        float sizedDownloaded = 0f;
         
         if (counter < count)
         {

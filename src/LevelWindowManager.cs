@@ -401,9 +401,9 @@ public class LevelWindowManager : MonoBehaviour
 		}
 		RVCoroutineWorking = true;
 		currentVideoCount = PreferenceManager.getRewardedVideoCount();
-		// The loop ends only when SeasonBought becomes true, through purchase or
-		// RewardedVideoSetCompleted.
-		while (!Constants.SeasonBought)
+		// The loop ends when SeasonBought becomes true, through purchase or
+		// RewardedVideoSetCompleted, or when every video slot has been watched.
+		while (!Constants.SeasonBought && currentVideoCount < States.Length)
 		{
 			if (TapdaqRewardedVideoController.IsVideoLoaded)
 			{
@@ -715,14 +715,14 @@ public class LevelWindowManager : MonoBehaviour
 
 	/// <summary>
 	/// Updates percentage text and bar once per second until AssetDownloaded clears Progressflag.
-	/// It then detaches the handler and shows the environment. Progressflag is set after a 0.1 s
-	/// wait.
+	/// It then detaches the handler and shows the environment. Progressflag is set before the first
+	/// 0.1 s wait.
 	/// </summary>
 	private IEnumerator progressBarCo()
 	{
 		int progress = 0;
-		yield return new WaitForSeconds(0.1f);
 		Progressflag = true;
+		yield return new WaitForSeconds(0.1f);
 		while (Progressflag)
 		{
 			yield return new WaitForSeconds(1f);
@@ -770,6 +770,11 @@ public class LevelWindowManager : MonoBehaviour
 		if (StatusLoader == null)
 		{
 			StatusLoader = UnityEngine.Object.FindObjectOfType<DLC_Status_Loader>();
+		}
+		// A download this screen already follows keeps its one handler and progress loop.
+		if (Progressflag)
+		{
+			return;
 		}
 		DLC_Status_Loader.AssetDownloaded += AssetDownloaded;
 		StatusLoader.LoadAssetData();

@@ -58,14 +58,12 @@ namespace Game.Tests
 				Assert.Equal(RewardedVideoStateController.VideoState.Watched, window.States[video - 1].videoStat);
 			}
 			Assert.True(window.ShowRewardedVideoButton.UnLockedButton.activeSelf);
-			// The polling goes on past the last video without fault.
-			Assert.Equal(RewardedVideoStateController.VideoState.Ready, window.States[Constants.TotalRewardedVideoCount].videoStat);
 
 			GameRun.Tap("LevelWindowManager", "RewardedVideoDownloadButton");
 			Assert.True(Constants.SeasonBought);
 			Assert.False(MenuPlayer.Shown(window.RewardedVideoDialog));
 			List<int> shown = Download(window);
-			Assert.True(shown.Count >= 2 && shown[0] > 0 && shown[shown.Count - 1] < 100, string.Join(",", shown));
+			Assert.True(shown.Count >= 2 && shown[0] > 0 && shown[shown.Count - 1] == 100, string.Join(",", shown));
 			for (int i = 1; i < shown.Count; i++)
 				Assert.True(shown[i] >= shown[i - 1], "percentage fell: " + string.Join(",", shown));
 			Assert.True(shown[shown.Count - 1] > shown[0]);
@@ -134,6 +132,28 @@ namespace Game.Tests
 			Assert.False(window.DownloadOnDemand.activeSelf);
 			Assert.True(window.StartButton.activeSelf);
 			Assert.True(GameRun.Find<BundleLoaderManager>().isAssetInCache("level3_craft"));
+		}
+
+		[Fact]
+		public void SteppingOffAndBackDuringTheDownloadLeavesItWhole()
+		{
+			LevelWindowManager window = OpenEpisode();
+			GoogleIAB.CompletePurchases = true;
+			GameRun.Send("LevelWindowManager", "onDownloadMissionsClicked");
+			BundleLoaderManager bundles = GameRun.Find<BundleLoaderManager>();
+			while (!bundles.isAssetInCache(mAssetbundleNames.GetAssetBundleNameS(mAssetbundleNames.AssetBundleName.Env_Craft)))
+				Host.Step(1f / 60f);
+			// The player steps off the episode screen and back just as the first bundle lands.
+			GameRun.Send("LevelWindowManager", "OnGoToUSM_Missions_UI");
+			GameRun.Send("LevelWindowManager", "OnGoToCraft_Missions");
+			int events = GameAnalyticsSDK.GameAnalytics.Events.Count;
+			Download(window);
+			GameRun.Wait(1f);
+
+			// Every bundle came, and the end of the download was handled once.
+			Assert.True(SingeltonBase<DLC_Status_Loader>.Instance.isAllAssetsLoaded());
+			Assert.True(window.StartButton.activeSelf);
+			Assert.Single(Since(events), e => e.EndsWith("Region2Display"));
 		}
 
 		static List<string> Since(int count)
