@@ -98,9 +98,8 @@ public class BundleLoaderManager : MonoBehaviour
                         GameObject LoadedObj = (GameObject)bundle.m_AssetBundle.LoadAssetAsync(assetBundleName, typeof(GameObject)).asset;
                         if (LoadedObj != null)
                         {
-                            Instantiate(LoadedObj);
-                            // Subscribers receive the prefab, not the instance just created.
-                            OnGameObjectInt(LoadedObj);
+                            // Subscribers receive the instance just created.
+                            OnGameObjectInt((GameObject)Instantiate(LoadedObj));
                         }
                     }
                 }

@@ -132,6 +132,14 @@ namespace Game.Tests
 			Assert.False(window.DownloadOnDemand.activeSelf);
 			Assert.True(window.StartButton.activeSelf);
 			Assert.True(GameRun.Find<BundleLoaderManager>().isAssetInCache("level3_craft"));
+
+			// A regular mission then plays in the regular environment alone.
+			GameRun.Tap("LevelWindowManager", "OnGoToUSM_Missions_UI");
+			GameRun.Tap("MainMenu", "OnPlayButtonPressed");
+			GameRun.Wait(3f);
+			Assert.Equal("Level0", Application.loadedLevelName);
+			Assert.True(Host.Find("USM_Env").activeSelf);
+			Assert.DoesNotContain(Host.AllObjects(), go => go.name == "env_craft(Clone)" && go.activeSelf);
 		}
 
 		[Fact]
