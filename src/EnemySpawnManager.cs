@@ -177,7 +177,7 @@ public class EnemySpawnManager : MonoBehaviour
 
         yield return new WaitForSeconds(levelCompleteOrBossShowDelay);
 
-		if (OnLevelCompleted != null) OnLevelCompleted();
+		if (OnLevelCompleted != null && !LMC.gameplayOver) OnLevelCompleted();
     }
 
 	private void showLevelComplete()
@@ -204,7 +204,8 @@ public class EnemySpawnManager : MonoBehaviour
 
         yield return new WaitForSeconds(levelCompleteOrBossShowDelay);
 
-        if (OnLevelCompleted != null) OnLevelCompleted();
+        // The last kill has already scheduled showLevelComplete and set gameplayOver.
+        if (OnLevelCompleted != null && !LMC.gameplayOver) OnLevelCompleted();
     }
 
     IEnumerator PointAtoBpawnRoutine()

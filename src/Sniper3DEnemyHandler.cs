@@ -40,7 +40,7 @@ public class Sniper3DEnemyHandler : MonoBehaviour
 		}
 	}
 
-	// EnemySpawnManager can report the completion twice.
+	// Once per level, and never for a dead player.
 	void onLevelCompleted()
 	{
 		if (levelCompleted || FindObjectOfType<PlayerScript>().isPlayerDead())

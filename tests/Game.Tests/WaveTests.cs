@@ -38,6 +38,8 @@ namespace Game.Tests
 		{
 			// Mission 4: 3 soldiers over 72 s, one every 24 s, from the 3 soldier points in turn.
 			Mission.Start(4);
+			int completions = 0;
+			EnemySpawnManager.OnLevelCompleted += () => completions++;
 			Transform points = GameRun.Find<EnemySpawnManager>().SADlevelPositionData[0].SoldierSpawnPointParent.transform;
 			for (int k = 1; k <= 3; k++)
 			{
@@ -57,6 +59,7 @@ namespace Game.Tests
 			Assert.False(Constants.isGameOver);
 			GameRun.Wait(30f);
 			Assert.Empty(Mission.Live());
+			Assert.Equal(1, completions);
 		}
 
 		[Fact]
