@@ -117,6 +117,7 @@ public class EnemySpawnManager : MonoBehaviour
         }
 
         sadLvlManager = new SADLevelManager(LMC.currentLevelData);
+        levelManagerScript = new LevelManager();
 
         // sadLvlManager has to be built before this line and the next, since both read its totals.
         LMC.g_enemyUnitsRemaining = sadLvlManager.getTotalEnemies();

@@ -1,5 +1,5 @@
 /// <summary>
-/// EnemySpawnManager declares a LevelManager but never assigns one. Its uses are spawnRoutine,
+/// EnemySpawnManager makes one in Awake. Its uses are spawnRoutine,
 /// which nothing starts, and the squad spawn (id -1), which SADLevelManager never returns.
 /// </summary>
 public class LevelManager
