@@ -217,12 +217,14 @@ public class EnemySpawnManager : MonoBehaviour
         // disabled or destroyed.
         while (true)
         {
-            // At most 12 units are live at once. The counter is raised here but never lowered in
-            // this class.
+            // At most 12 units are live at once. The counter is raised here, for an id that
+            // spawns a unit, but never lowered in this class.
             if (!Methods.isPaused() && !LMC.gameplayOver && LMC.totalEnemyUnitsInScene < 12)
             {
-                spawnEnemy(sadLvlManager.generatePABEnemyId());	
-                LMC.totalEnemyUnitsInScene++;
+                int id = sadLvlManager.generatePABEnemyId();
+                spawnEnemy(id);
+                if (id != 404 && id != -1)
+                    LMC.totalEnemyUnitsInScene++;
             }
 
             yield return new WaitForSeconds(spawnTimer);
