@@ -1005,8 +1005,10 @@ public class LevelWinFail : MonoBehaviour
                         }
                         default:
                         {
-                            // The error screen's action repeats the whole sync. The loading screen
-                            // is still moved below, so it is not left covering the error.
+                            // The error screen's action repeats the whole sync, so the score added
+                            // for this try is taken back. The loading screen is still moved below,
+                            // so it is not left covering the error.
+                            ServerPreference.AddLBScore(-cashToGive);
                             Constants.AppendIfContainsAndLog(ref Constants.EventTutorialFinish, ":CallFail", "TutorialComplete");
                             errorScreen.ShowErrorScreen(msg, () =>
                             {

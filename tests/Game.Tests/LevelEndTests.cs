@@ -137,6 +137,7 @@ namespace Game.Tests
 			Assert.False(errors.gameObject.activeSelf);
 			Assert.True(ResultShown());
 			Assert.Equal(1200 + 200, Constants.getPlayerCash());
+			Assert.Equal(200, ServerPreference.GetLBScore());
 
 			GameRun.Tap("LevelWinFail", "OnMainMenu");
 			GameRun.Wait(2f);
