@@ -390,9 +390,9 @@ public class PreferenceManager
 
 	public static int getAirGunCapacity(int index)
 	{
-		// Reads the minimum from STATCONSTANTS, not the key written by setAirGunCapacity. An index
-		// outside that array throws.
-		return STATCONSTANTS.GunMinCapacity[index];
+		// Reads the key written by setAirGunCapacity, or the minimum from STATCONSTANTS until it is
+		// written. An index outside that array throws.
+		return PlayerPrefs.GetInt("AirGunCapacity" + index.ToString(), STATCONSTANTS.GunMinCapacity[index]);
 	}
 
 	public static void upgradeAirGunCapacity(int index, int pCapacity)
@@ -509,7 +509,7 @@ public class PreferenceManager
 
 	public static float getAirGunDamage(int index)
 	{
-		return STATCONSTANTS.GunMinDamage[index];
+		return PlayerPrefs.GetFloat("AirGunDamage" + index.ToString(), STATCONSTANTS.GunMinDamage[index]);
 	}
 
 	public static void upgradeAirGunDamage(int index, int pDamage)

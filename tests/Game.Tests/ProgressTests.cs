@@ -136,22 +136,43 @@ namespace Game.Tests
 			Host.Reset();
 			for (int gun = 0; gun < 28; gun++)
 			{
+				// Upgrades add up; a step that would reach the maximum is dropped whole.
 				int capacity = PreferenceManager.getAirGunCapacity(gun);
 				PreferenceManager.upgradeAirGunCapacity(gun, 1);
-				Assert.Equal(capacity + 1 < STATCONSTANTS.GunMaxCapacity[gun] ? capacity + 1 : -1, PlayerPrefs.GetInt("AirGunCapacity" + gun, -1));
-				int step = STATCONSTANTS.GunMaxCapacity[gun] - capacity;
-				PlayerPrefs.SetInt("AirGunCapacity" + gun, -1);
-				PreferenceManager.upgradeAirGunCapacity(gun, step);
-				Assert.Equal(-1, PlayerPrefs.GetInt("AirGunCapacity" + gun, -1));
+				PreferenceManager.upgradeAirGunCapacity(gun, 1);
+				PreferenceManager.upgradeAirGunCapacity(gun, STATCONSTANTS.GunMaxCapacity[gun] - capacity - 2);
+				Assert.Equal(capacity + 2, PreferenceManager.getAirGunCapacity(gun));
 
 				float damage = PreferenceManager.getAirGunDamage(gun);
-				PreferenceManager.upgradeAirGunDamage(gun, (int)(STATCONSTANTS.GunMaxDamage[gun] - damage) + 1);
-				Assert.Equal(-1f, PlayerPrefs.GetFloat("AirGunDamage" + gun, -1f));
+				PreferenceManager.upgradeAirGunDamage(gun, 10);
+				PreferenceManager.upgradeAirGunDamage(gun, 10);
+				PreferenceManager.upgradeAirGunDamage(gun, (int)(STATCONSTANTS.GunMaxDamage[gun] - damage) - 20);
+				Assert.Equal(damage + 20f, PreferenceManager.getAirGunDamage(gun));
 			}
 			PreferenceManager.upgradeAirGunCapacityLevel(3, 9);
 			PreferenceManager.upgradeAirGunCapacityLevel(3, 3);
 			PreferenceManager.upgradeAirGunCapacityLevel(3, 3);
 			Assert.Equal(12, PreferenceManager.getAirGunCapacityLevel(3));
+		}
+
+		[Fact]
+		public void TheGunsUpgradedCapacityAndDamageReachTheMission()
+		{
+			// Up to mission 3 the game plays gun 4: 6 rounds of 35 damage, twice that on the head.
+			MenuPlayer.Returning(unlocked: 2);
+			for (int i = 0; i < 2; i++)
+			{
+				PreferenceManager.upgradeAirGunCapacity(3, 1);
+				PreferenceManager.upgradeAirGunDamage(3, 10);
+			}
+			GameRun.Tap("MainMenu", "OnPlayButtonPressed");
+			GameRun.Tap("MainMenu", "OnPlayButtonPressed");
+			GameRun.Wait(4f);
+			GameRun.Tap("MouseLook", "OnBeginPressed");
+			Assert.Equal("/8", GameRun.Text("gunCapacity"));
+			EnemyScript soldier = Mission.WaitFor(1)[0];
+			Mission.Shoot(Mission.Head(soldier));
+			Assert.True(soldier.isDead());
 		}
 
 		[Fact]
