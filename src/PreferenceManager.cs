@@ -432,7 +432,7 @@ public class PreferenceManager
 
 	public static float getAirGunZoom(int index)
 	{
-		return STATCONSTANTS.GunMinZoom[index];
+		return PlayerPrefs.GetFloat("AirGunZoom" + index.ToString(), STATCONSTANTS.GunMinZoom[index]);
 	}
 
 	public static float getAirGunRateOfFire(int index)
@@ -473,7 +473,7 @@ public class PreferenceManager
 
 	public static float getAirGunStability(int index)
 	{
-		return STATCONSTANTS.GunMinStability[index];
+		return PlayerPrefs.GetFloat("AirGunStability" + index.ToString(), STATCONSTANTS.GunMinStability[index]);
 	}
 
 	public static void upgradeAirGunStability(int index, float pStability)
