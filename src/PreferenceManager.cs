@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -963,10 +964,9 @@ public class PreferenceManager
 
 	public static void setPromoTimer(DateTime t)
 	{
-		// Stored in the current culture's format and parsed back with DateTime.Parse, so a change
-		// of device culture between save and load can make the parse throw or read the date
-		// differently.
-		PlayerPrefs.SetString("promotimertag", t.ToString());
+		// Stored and parsed back in the invariant culture, so a change of device culture between
+		// save and load reads the same date.
+		PlayerPrefs.SetString("promotimertag", t.ToString(CultureInfo.InvariantCulture));
 	}
 
 	public static DateTime getPromoTimer()
@@ -977,12 +977,12 @@ public class PreferenceManager
 		{
 			return DateTime.MinValue;
 		}
-		return DateTime.Parse(@string);
+		return DateTime.Parse(@string, CultureInfo.InvariantCulture);
 	}
 
 	public static void setGameCloseTime()
 	{
-		PlayerPrefs.SetString("gameclosetime", DateTime.Now.ToString());
+		PlayerPrefs.SetString("gameclosetime", DateTime.Now.ToString(CultureInfo.InvariantCulture));
 	}
 
 	public static DateTime getGameCloseTime()
@@ -992,7 +992,7 @@ public class PreferenceManager
 		{
 			return DateTime.MinValue;
 		}
-		return DateTime.Parse(@string);
+		return DateTime.Parse(@string, CultureInfo.InvariantCulture);
 	}
 
 	public static void setEnergyValue(float value)

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Hosting;
@@ -194,8 +195,21 @@ namespace Game.Tests
 
 			Assert.Equal(DateTime.MinValue, PreferenceManager.getPromoTimer());
 			DateTime when = new DateTime(2030, 5, 6, 7, 8, 9);
-			PreferenceManager.setPromoTimer(when);
-			Assert.Equal(when, PreferenceManager.getPromoTimer());
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			try
+			{
+				CultureInfo.CurrentCulture = new CultureInfo("en-US");
+				PreferenceManager.setPromoTimer(when);
+				PreferenceManager.setGameCloseTime();
+				// The device's language changes before the next launch.
+				CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+				Assert.Equal(when, PreferenceManager.getPromoTimer());
+				Assert.InRange(DateTime.Now - PreferenceManager.getGameCloseTime(), TimeSpan.Zero, TimeSpan.FromMinutes(1));
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
 			Assert.Equal(0f, PreferenceManager.getGenericTimerValue("Upgrade"));
 			PreferenceManager.setGenericTimerValue("Upgrade", 12f);
 			Assert.Equal(12f, PreferenceManager.getGenericTimerValue("Upgrade"));
