@@ -29,7 +29,7 @@ public class SingeltonBase<T> : MonoBehaviour where T : Component {
         if(_instance == null) {
             _instance = this as T;
         }
-        else {
+        else if(_instance != this) {
             Destroy(gameObject);
         }
     }

@@ -198,6 +198,23 @@ namespace Game.Tests
 			Assert.Null(Host.Find("Duplicate"));
 		}
 
+		[Fact]
+		public void AManagerReadBeforeItsOwnAwakeStaysTheOne()
+		{
+			Host.Reset();
+			LevelInfoManager read = null;
+			Host.RegisterScene("Splash", () =>
+			{
+				new GameObject("LevelInfoManager").AddComponent<LevelInfoManager>();
+				// Another script of the scene reads it in an Awake that runs before the manager's.
+				read = SingeltonBase<LevelInfoManager>.Instance;
+			});
+			Host.LoadScene("Splash");
+			GameRun.Wait(0.1f);
+			Assert.True(read != null);
+			Assert.Same(read, SingeltonBase<LevelInfoManager>.Instance);
+		}
+
 		static Component[] Managers()
 		{
 			return new Component[]
