@@ -792,17 +792,17 @@ public class MouseLook : MonoBehaviour
 
     void playReloadSound()
     {
-        // CurrentGun is 1-based here. The ranges split guns by reload sound family, and ids
-        // outside them play nothing.
-        if (CurrentGun >= 0 && CurrentGun <= 4 || CurrentGun >= 12 && CurrentGun <= 15)
+        // The ranges split the 0-based gun ids by reload sound family, the special guns (as in
+        // isSpecialGun) playing the sniper reload; ids outside them play nothing.
+        if (GunSelected >= 0 && GunSelected <= 4 || GunSelected >= 12 && GunSelected <= 15)
         {
             StartCoroutine("PlayDelayedReloadSound");
         }
-        else if (CurrentGun >= 5 && CurrentGun <= 7 || CurrentGun >= 16 && CurrentGun <= 19)
+        else if (GunSelected >= 5 && GunSelected <= 7 || GunSelected >= 16 && GunSelected <= 19)
         {
             Methods.playSound(Constants.getAudioFromContainer("AutoReload"));
         }
-        else if (CurrentGun >= 8 && CurrentGun <= 11 || CurrentGun >= 20 && CurrentGun <= 23)
+        else if (GunSelected >= 8 && GunSelected <= 11 || GunSelected >= 20 && GunSelected <= 23)
         {
             Methods.playSound(Constants.getAudioFromContainer("SniperReload"));
         }
