@@ -678,14 +678,14 @@ public class MainMenu : MonoBehaviour
 				SwapOutBtn.GetComponent<ScaleAnimation>().enabled = false;
 				SniperAlertText.MoveToPostion(1, false);
 
-				// The view is switched to START2 before the kill-point check. A player without
-				// kill points skips the loadout screen and starts the selected mission at once.
+				// The view is switched to START2 before the kill-point check, so the recursive
+				// call below runs with START2 as the current view.
 				currentView = View.START2;
 				//critical check
 
 				if (Constants.CachedServerData_GangBO.killPoints < 1)
 				{
-					OnPlayButtonPressedNew();
+					OnPlayButtonPressed();
 				}
 				else
 				{

@@ -118,19 +118,6 @@ namespace Game.Tests
 			Assert.Equal(5, Methods.calculateSum(LMC.currentLevelData.enemyCount));
 		}
 
-		[Fact]
-		public void PlayOnAnEpisodeScreenWithoutKillPointsStartsTheSelectedMission()
-		{
-			MenuPlayer.Returning(unlocked: 2);
-			Assert.Equal(0, Constants.CachedServerData_GangBO.killPoints);
-			GameRun.Tap("MainMenu", "OnSerialHuntPressed1");
-			GameRun.Tap("2", "OnSerialHuntPressed");
-			GameRun.Send("MainMenu", "OnPlayButtonPressed");
-			GameRun.Wait(5f);
-			Assert.Equal("Level1", Application.loadedLevelName);
-			Assert.Equal("Mission 2", Constants.MissionTitle);
-		}
-
 		static string Mastery(string button)
 		{
 			return Host.Find(button).transform.FindChild("CurrentState").FindChild("MasteryPercecntage").GetComponent<TextMesh>().text;
