@@ -678,14 +678,15 @@ public class MainMenu : MonoBehaviour
 				SwapOutBtn.GetComponent<ScaleAnimation>().enabled = false;
 				SniperAlertText.MoveToPostion(1, false);
 
-				// The view is switched to START2 before the kill-point check, so the recursive
-				// call below runs with START2 as the current view.
+				// The view is switched to START2, the loadout screen, before the kill-point check.
+				// A player without kill points skips the loadout and stays on the serial screen,
+				// whose Start begins the selected mission.
 				currentView = View.START2;
 				//critical check
 
 				if (Constants.CachedServerData_GangBO.killPoints < 1)
 				{
-					OnPlayButtonPressed();
+					currentView = View.LEVELSSERIAL;
 				}
 				else
 				{

@@ -84,6 +84,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void WithoutKillPointsAMissionPickedOnAnEpisodeScreenKeepsThatScreenAndBackLeavesIt()
+		{
+			MainMenu menu = MenuPlayer.Returning();
+			Assert.Equal(0, Constants.CachedServerData_GangBO.killPoints);
+			GameRun.Tap("MainMenu", "OnSerialHuntPressed1");
+			GameRun.Tap("2", "OnSerialHuntPressed");
+			Assert.Equal(MainMenu.View.LEVELSSERIAL, menu.currentView);
+			Assert.True(MenuPlayer.Shown(menu.LevelsSerial[0]));
+			Assert.False(MenuPlayer.Shown(menu.Main2));
+			MenuPlayer.Back();
+			Assert.Equal(MainMenu.View.LEVELSMAIN, menu.currentView);
+			Assert.True(MenuPlayer.Shown(menu.LevelsMain));
+		}
+
+		[Fact]
 		public void BackKeyClosesEnergyThenHealthThenInAppBeforeLeavingTheScreen()
 		{
 			MainMenu menu = MenuPlayer.Returning();
