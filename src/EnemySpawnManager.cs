@@ -117,6 +117,7 @@ public class EnemySpawnManager : MonoBehaviour
         }
 
         sadLvlManager = new SADLevelManager(LMC.currentLevelData);
+        levelManagerScript = new LevelManager();
 
         // sadLvlManager has to be built before this line and the next, since both read its totals.
         LMC.g_enemyUnitsRemaining = sadLvlManager.getTotalEnemies();
@@ -177,7 +178,7 @@ public class EnemySpawnManager : MonoBehaviour
 
         yield return new WaitForSeconds(levelCompleteOrBossShowDelay);
 
-		if (OnLevelCompleted != null) OnLevelCompleted();
+		if (OnLevelCompleted != null && !LMC.gameplayOver) OnLevelCompleted();
     }
 
 	private void showLevelComplete()
@@ -204,7 +205,8 @@ public class EnemySpawnManager : MonoBehaviour
 
         yield return new WaitForSeconds(levelCompleteOrBossShowDelay);
 
-        if (OnLevelCompleted != null) OnLevelCompleted();
+        // The last kill has already scheduled showLevelComplete and set gameplayOver.
+        if (OnLevelCompleted != null && !LMC.gameplayOver) OnLevelCompleted();
     }
 
     IEnumerator PointAtoBpawnRoutine()
@@ -215,12 +217,14 @@ public class EnemySpawnManager : MonoBehaviour
         // disabled or destroyed.
         while (true)
         {
-            // At most 12 units are live at once. The counter is raised here but never lowered in
-            // this class.
+            // At most 12 units are live at once. The counter is raised here, for an id that
+            // spawns a unit, but never lowered in this class.
             if (!Methods.isPaused() && !LMC.gameplayOver && LMC.totalEnemyUnitsInScene < 12)
             {
-                spawnEnemy(sadLvlManager.generatePABEnemyId());	
-                LMC.totalEnemyUnitsInScene++;
+                int id = sadLvlManager.generatePABEnemyId();
+                spawnEnemy(id);
+                if (id != 404 && id != -1)
+                    LMC.totalEnemyUnitsInScene++;
             }
 
             yield return new WaitForSeconds(spawnTimer);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -390,9 +391,9 @@ public class PreferenceManager
 
 	public static int getAirGunCapacity(int index)
 	{
-		// Reads the minimum from STATCONSTANTS, not the key written by setAirGunCapacity. An index
-		// outside that array throws.
-		return STATCONSTANTS.GunMinCapacity[index];
+		// Reads the key written by setAirGunCapacity, or the minimum from STATCONSTANTS until it is
+		// written. An index outside that array throws.
+		return PlayerPrefs.GetInt("AirGunCapacity" + index.ToString(), STATCONSTANTS.GunMinCapacity[index]);
 	}
 
 	public static void upgradeAirGunCapacity(int index, int pCapacity)
@@ -432,7 +433,7 @@ public class PreferenceManager
 
 	public static float getAirGunZoom(int index)
 	{
-		return STATCONSTANTS.GunMinZoom[index];
+		return PlayerPrefs.GetFloat("AirGunZoom" + index.ToString(), STATCONSTANTS.GunMinZoom[index]);
 	}
 
 	public static float getAirGunRateOfFire(int index)
@@ -473,7 +474,7 @@ public class PreferenceManager
 
 	public static float getAirGunStability(int index)
 	{
-		return STATCONSTANTS.GunMinStability[index];
+		return PlayerPrefs.GetFloat("AirGunStability" + index.ToString(), STATCONSTANTS.GunMinStability[index]);
 	}
 
 	public static void upgradeAirGunStability(int index, float pStability)
@@ -509,7 +510,7 @@ public class PreferenceManager
 
 	public static float getAirGunDamage(int index)
 	{
-		return STATCONSTANTS.GunMinDamage[index];
+		return PlayerPrefs.GetFloat("AirGunDamage" + index.ToString(), STATCONSTANTS.GunMinDamage[index]);
 	}
 
 	public static void upgradeAirGunDamage(int index, int pDamage)
@@ -963,10 +964,9 @@ public class PreferenceManager
 
 	public static void setPromoTimer(DateTime t)
 	{
-		// Stored in the current culture's format and parsed back with DateTime.Parse, so a change
-		// of device culture between save and load can make the parse throw or read the date
-		// differently.
-		PlayerPrefs.SetString("promotimertag", t.ToString());
+		// Stored and parsed back in the invariant culture, so a change of device culture between
+		// save and load reads the same date.
+		PlayerPrefs.SetString("promotimertag", t.ToString(CultureInfo.InvariantCulture));
 	}
 
 	public static DateTime getPromoTimer()
@@ -977,12 +977,12 @@ public class PreferenceManager
 		{
 			return DateTime.MinValue;
 		}
-		return DateTime.Parse(@string);
+		return DateTime.Parse(@string, CultureInfo.InvariantCulture);
 	}
 
 	public static void setGameCloseTime()
 	{
-		PlayerPrefs.SetString("gameclosetime", DateTime.Now.ToString());
+		PlayerPrefs.SetString("gameclosetime", DateTime.Now.ToString(CultureInfo.InvariantCulture));
 	}
 
 	public static DateTime getGameCloseTime()
@@ -992,7 +992,7 @@ public class PreferenceManager
 		{
 			return DateTime.MinValue;
 		}
-		return DateTime.Parse(@string);
+		return DateTime.Parse(@string, CultureInfo.InvariantCulture);
 	}
 
 	public static void setEnergyValue(float value)

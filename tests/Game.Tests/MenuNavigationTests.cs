@@ -84,6 +84,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void WithoutKillPointsAMissionPickedOnAnEpisodeScreenKeepsThatScreenAndBackLeavesIt()
+		{
+			MainMenu menu = MenuPlayer.Returning();
+			Assert.Equal(0, Constants.CachedServerData_GangBO.killPoints);
+			GameRun.Tap("MainMenu", "OnSerialHuntPressed1");
+			GameRun.Tap("2", "OnSerialHuntPressed");
+			Assert.Equal(MainMenu.View.LEVELSSERIAL, menu.currentView);
+			Assert.True(MenuPlayer.Shown(menu.LevelsSerial[0]));
+			Assert.False(MenuPlayer.Shown(menu.Main2));
+			MenuPlayer.Back();
+			Assert.Equal(MainMenu.View.LEVELSMAIN, menu.currentView);
+			Assert.True(MenuPlayer.Shown(menu.LevelsMain));
+		}
+
+		[Fact]
 		public void BackKeyClosesEnergyThenHealthThenInAppBeforeLeavingTheScreen()
 		{
 			MainMenu menu = MenuPlayer.Returning();
@@ -196,6 +211,23 @@ namespace Game.Tests
 				Assert.Same(first[i], after[i]);
 			}
 			Assert.Null(Host.Find("Duplicate"));
+		}
+
+		[Fact]
+		public void AManagerReadBeforeItsOwnAwakeStaysTheOne()
+		{
+			Host.Reset();
+			LevelInfoManager read = null;
+			Host.RegisterScene("Splash", () =>
+			{
+				new GameObject("LevelInfoManager").AddComponent<LevelInfoManager>();
+				// Another script of the scene reads it in an Awake that runs before the manager's.
+				read = SingeltonBase<LevelInfoManager>.Instance;
+			});
+			Host.LoadScene("Splash");
+			GameRun.Wait(0.1f);
+			Assert.True(read != null);
+			Assert.Same(read, SingeltonBase<LevelInfoManager>.Instance);
 		}
 
 		static Component[] Managers()
