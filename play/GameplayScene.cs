@@ -184,7 +184,10 @@ namespace Play
 
 			RewardedVideoUIController doubleCash = Make.Add<RewardedVideoUIController>("DoubleCashButton", main);
 			doubleCash.controller = UnityEngine.Object.FindObjectOfType<RewardedVideoController>();
-			Make.Fill(doubleCash, doubleCash.gameObject, "-RewardedVideoTitleText");
+			// The label is the button's part that hides while no video is loaded; the not-available
+			// message sits beside the button.
+			Make.Fill(doubleCash, doubleCash.gameObject, "ShowAdButtonText");
+			Make.Fill(doubleCash, main, "-RewardedVideoTitleText");
 		}
 
 		/// <summary>

@@ -48,7 +48,10 @@ namespace Play
 
 			RewardedVideoUIController freeGems = Make.Add<RewardedVideoUIController>("FreeGemsButton", menu.MainMenuBottomBar.gameObject);
 			freeGems.controller = Object.FindObjectOfType<RewardedVideoController>();
-			Make.Fill(freeGems, freeGems.gameObject, "-RewardedVideoTitleText");
+			// The label is the button's part that hides while no video is loaded; the not-available
+			// message sits beside the button.
+			Make.Fill(freeGems, freeGems.gameObject, "ShowAdButtonText");
+			Make.Fill(freeGems, menu.MainMenuBottomBar.gameObject, "-RewardedVideoTitleText");
 
 			GameObject store = Make.Obj("Store", ui);
 			menu.StorePrefab = store;

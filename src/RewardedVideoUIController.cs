@@ -20,13 +20,11 @@ public class RewardedVideoUIController : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (!controller.IsVideoLoaded)
+        // The button's parts are hidden rather than this object, so that Update keeps running and
+        // shows them again once a video loads.
+        foreach (Transform child in transform)
         {
-			this.gameObject.SetActive(false);
-		}
-        else
-        {
-            this.gameObject.SetActive(true);
+            child.gameObject.SetActive(controller && controller.IsVideoLoaded);
         }
 
         if (ShowAdButtonText)

@@ -81,20 +81,24 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void NoVideoReadyPaysNothing()
+		public void NoVideoReadyPaysNothingAndHidesTheButtonUntilOneLoads()
 		{
 			GameRun.Boot();
 			AdsOff();
 			GameRun.Wait(1f);
-			RewardedVideoUIController button = GameRun.Find<RewardedVideoUIController>();
-			Assert.Null(button);
-			button = Host.Find("FreeGemsButton").GetComponent<RewardedVideoUIController>();
+			RewardedVideoUIController button = Host.Find("FreeGemsButton").GetComponent<RewardedVideoUIController>();
+			Assert.False(button.ShowAdButtonText.gameObject.activeInHierarchy);
 
 			int events = GameAnalyticsSDK.GameAnalytics.Events.Count;
 			button.OnShowRewardedAdPressed();
 			GameRun.Wait(1f);
 			Assert.Equal(24, Constants.getPlayerCoins());
 			Assert.Contains("Design:RewardedVideo:MainMenu:AdNotAvailable", GameAnalyticsSDK.GameAnalytics.Events.Skip(events));
+
+			// A video that loads later shows the button again.
+			UnityEngine.Advertisements.Advertisement.Initialize("rewardedVideo", false);
+			GameRun.Wait(GameRun.Frame);
+			Assert.True(button.ShowAdButtonText.gameObject.activeInHierarchy);
 		}
 
 		[Fact]
