@@ -81,5 +81,14 @@ public class RewardedVideoUIController : MonoBehaviour {
 	public void OnVideoFinishedSuccessfully(){
 	}
 
+    void OnDestroy()
+    {
+        // The shared controller outlives this screen, so the callback registered in Start is removed.
+        if (controller)
+        {
+            controller.OnVideoFinished -= OnVideoFinishedSuccessfully;
+        }
+    }
+
 
 }
