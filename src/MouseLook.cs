@@ -271,14 +271,13 @@ public class MouseLook : MonoBehaviour
 
     }
 
-    private void CalculateZoomMin(int Gun)
+    private void CalculateZoomMin(int gunId)
     {
         float origin = 40;
-        float zoom = PreferenceManager.getAirGunZoom(Gun);
+        float zoom = PreferenceManager.getAirGunZoom(gunId);
         // The minimum FOV shrinks with the zoom factor. Worked example: a zoom of 4 gives 40 / 4 =
         // 10. A zoom of 0 would give infinity.
-        float f = origin * (1 / zoom);
-        minFOV = f;
+        minFOV = origin * (1 / zoom);
         maxFOV = 40;
     }
     private void updateGun()
@@ -330,11 +329,11 @@ public class MouseLook : MonoBehaviour
         setGunsFiringRate();
     }
 
-    public void setSpecificGun(int x)
+    public void setSpecificGun(int gunId)
     {
         for (int i = 0; i < 28; i++)
         {
-            if (i == x)
+            if (i == gunId)
             {
                 GunsSection[i].SetActive(true);
             }
@@ -490,8 +489,7 @@ public class MouseLook : MonoBehaviour
                 model.enabled = true;
             }
 
-            Vector3 pos = orignalPosBeforeAnim;
-            Guns.transform.localPosition = pos;
+            Guns.transform.localPosition = orignalPosBeforeAnim;
             currentSensitivity = noZoomSensitivity;
             isZoomed = false;
             if (GetComponent<Camera>())
@@ -701,12 +699,12 @@ public class MouseLook : MonoBehaviour
     void setGunsFiringRate()
     {
 
-        float val = getAirgunRate(CurrentGun);
-        if (val < 90)
+        float airGunRate = getAirgunRate(CurrentGun);
+        if (airGunRate < 90)
         {
             // Worked example: a rate of 40 gives 1 - 0.01 * 40 = 0.6 seconds, and any rate of 90
             // or more is pinned at 0.1 seconds.
-            FIRE_RATE = 1f - (float)(0.01 * val);
+            FIRE_RATE = 1f - (float)(0.01 * airGunRate);
         }
         else {
             FIRE_RATE = 0.1f;
@@ -740,10 +738,10 @@ public class MouseLook : MonoBehaviour
 
     IEnumerator drawNow()
     {
-        int C = 0;
-        while (C < 5)
+        int bulletIndex = 0;
+        while (bulletIndex < 5)
         {
-            bullets[C++].gameObject.SetActive(false);
+            bullets[bulletIndex++].gameObject.SetActive(false);
         }
 
         yield return new WaitForSeconds(0.1f);
@@ -1163,8 +1161,7 @@ public class MouseLook : MonoBehaviour
                 rotationY = Constants.ClampAngle(rotationY, minimumY, maximumY);
                 // Pitch is stored with its sign inverted, matching the -localEulerAngles.x read in
                 // Start and OnFingerDown.
-                Vector3 to = new Vector3(-rotationY, rotationX, 0);
-                transform.localEulerAngles = to;
+                transform.localEulerAngles = new Vector3(-rotationY, rotationX, 0);
             }
         }
     }
@@ -1208,7 +1205,7 @@ public class MouseLook : MonoBehaviour
         }
 
         // Only ids 1 to 4 are mapped. Any other id returns -1, and setGunsFiringRate then takes
-        // the val < 90 branch.
+        // the airGunRate < 90 branch.
         return -1;
 
     }
@@ -1225,7 +1222,7 @@ public class MouseLook : MonoBehaviour
         cg2Sound = gunSounds[selectedGun * 2 + 1];
     }
 
-    public void PlayKillShot(RaycastHit pos, EnemyScript enemy)
+    public void PlayKillShot(RaycastHit shotHit, EnemyScript enemy)
     {
         // The cinematic only plays when setDamage has left no enemy units remaining. Otherwise the
         // hit just gets a pooled splat parented to the enemy so that it moves with it.
@@ -1241,8 +1238,7 @@ public class MouseLook : MonoBehaviour
             Time.timeScale = SloMoScale = 1;
             if (GetComponentInChildren<SkinnedMeshRenderer>())
             {
-                Material[] material = GetComponentInChildren<SkinnedMeshRenderer>().materials;
-                material[0].color = new Color(1, 1, 1, 1);
+                GetComponentInChildren<SkinnedMeshRenderer>().materials[0].color = new Color(1, 1, 1, 1);
             }
 
             if (GetComponentInChildren<SkinnedMeshRenderer>())
@@ -1264,13 +1260,13 @@ public class MouseLook : MonoBehaviour
             {
                 hud.gameItems.SetActive(false);
                 hud.hudItems.SetActive(false);
-                StartCoroutine(killShot(pos));
+                StartCoroutine(killShot(shotHit));
                 hud.hudItems.SetActive(false);
             }
         }
         else
         {
-            // This reads the class field hit, not the pos argument. OnTap fills that field with
+            // This reads the class field hit, not the shotHit argument. OnTap fills that field with
             // the same raycast just before it calls here.
             if (hit.transform.gameObject != null)
             {
