@@ -24,9 +24,9 @@ public class LevelButtonController : MonoBehaviour
 	public TextMesh[] KPCount;
 	public Transform bar;
 	// Use this for initialization
-	public void init (int currentXP , LevelButtonsInitializer initalizer) 
+	public void init (int currentXP , LevelButtonsInitializer initializer) 
 	{
-		initHandler = initalizer;
+		initHandler = initializer;
 		// The name is 1-based while level data is 0-based, so button "3" loads index 2.
 		LevelData data =  LevelDataLoader.Instance.getLevelData(episode , System.Convert.ToInt32( name) -1 );
 		xp = kp = LMC. calculateKp(data);
@@ -44,7 +44,7 @@ public class LevelButtonController : MonoBehaviour
 		int xpMastery = unlockXP + xp * 3;
 		// Once mastered, the label and bar keep their scene values.
 		if (currentXP < xpMastery){
-			float masteryPercentage = (float)(currentXP - unlockXP)/(float)(xpMastery - unlockXP);
+			float masteryPercentage = (float)(currentXP - unlockXP)/(xpMastery - unlockXP);
 			currentState.transform.FindChild("MasteryPercecntage").GetComponent<TextMesh>().text = (int)(masteryPercentage*100) + "%"+ " Mastered";
 			bar.localScale= new Vector3(masteryPercentage,1.0f,1.0f);
 		}
