@@ -35,8 +35,7 @@ public class LevelButtonsInitializer : MonoBehaviour
 		Constants.Level_XP= info.xp;
 		FindObjectOfType<Sniper3DLevelManager>().LevelSelected(selectedLevel - 1);
 		Constants.CurrentLevelRequiresSniper = info.isSniperLevel;
-		LevelData data =  LevelDataLoader.Instance.getLevelData(Constants.CURRENT_EPISODE , Constants.Selected_Level -1);
-		LMC.currentLevelData = data;
+		LMC.currentLevelData = LevelDataLoader.Instance.getLevelData(Constants.CURRENT_EPISODE , Constants.Selected_Level -1);
 		// Appends to the shared flow string, so each selection adds a further ":MissionN" segment.
 		Constants.EventFlowString2 = Constants.EventFlowString2 +":Mission"+selectedLevel ;
 		SingeltonBase<GAManager>.Instance.LogDesignEvent (Constants.EventFlowString2);
@@ -49,16 +48,16 @@ public class LevelButtonsInitializer : MonoBehaviour
 	/// </summary>
 	public void setScrollPos(LevelButtonController info)
 	{
-		Vector3 pos1 = content.position;
-		Vector3 pos2 = info.transform.position;
+		Vector3 contentPosition = content.position;
+		Vector3 buttonPosition = info.transform.position;
 		
-		pos1.y = 0;
-		pos1.z = 0;
+		contentPosition.y = 0;
+		contentPosition.z = 0;
 		
-		pos2.y = 0;
-		pos2.z =0;
+		buttonPosition.y = 0;
+		buttonPosition.z =0;
 		
-		float distanceBetweenObjects = Vector3.Distance(pos1,pos2);
+		float distanceBetweenObjects = Vector3.Distance(contentPosition,buttonPosition);
 		scroll.Value = distanceBetweenObjects/scroll.ContentLength;
 	}
 }
