@@ -122,9 +122,9 @@ public class MainMenu : MonoBehaviour
 	/// <summary>
 	/// This lets other components lock or unlock the menu's back key and play-button handling.
 	/// </summary>
-	public void SetIgnoreInput(bool flag)
+	public void SetIgnoreInput(bool ignore)
 	{
-		ignoreInput = flag;
+		ignoreInput = ignore;
 	}
 
 	void Start()
@@ -399,9 +399,9 @@ public class MainMenu : MonoBehaviour
 		}
 	}
 
-	public void ShowConnectingScreen(string mesage)
+	public void ShowConnectingScreen(string message)
 	{
-		messageToShowOnConnectionScreen = mesage;
+		messageToShowOnConnectionScreen = message;
 		isOnConnectingScreen = true;
 		ConnectingScreen.MoveToPostion(0, false);
 	}
@@ -504,9 +504,9 @@ public class MainMenu : MonoBehaviour
 			AdManager.hideAdmob();
 		}
 	}
-	void updateCash(int c)
+	void updateCash(int coins)
 	{
-		print("Coins bought" + c);
+		print("Coins bought" + coins);
 		reloadCash();
 	}
 	public void OnStoreButtonPressed()
@@ -638,9 +638,8 @@ public class MainMenu : MonoBehaviour
 					//auto switch to the tutorial mission play
 					Constants.LevelType = Sniper3DLevelWindow.LevelType.Level.ToString();
 					SwitchScreenScript.Target = "Level0";
-					LevelData data = LevelDataLoader.Instance.getLevelData(Constants.CURRENT_EPISODE, 0);
 					//setting the level data at LMC before actually selecting level
-					LMC.currentLevelData = data;
+					LMC.currentLevelData = LevelDataLoader.Instance.getLevelData(Constants.CURRENT_EPISODE, 0);
 					FindObjectOfType<Sniper3DLevelManager>().LevelSelected(0);
 					Application.LoadLevel("LoadingScene");
 				}
@@ -821,7 +820,7 @@ public class MainMenu : MonoBehaviour
 
 		ServerCallHandler.SyncMissionStart(this, EnergyManager.EnergyValue, HealthManager.HealthValue,
 			3f, 1, Constants.Selected_Level,
-			new Action<ServerConstants.ResponceStatusCodes, string>((code, msg) =>
+			(code, msg) =>
 			{
 				// Only Success loads gameplay. NotEnoughEnergy reopens the energy popup, and any
 				// other code shows the error screen with a retry of the whole server check.
@@ -857,7 +856,7 @@ public class MainMenu : MonoBehaviour
 			GA_HasStarted = false;
 			HideConnectingScreen();
 
-		}));
+		});
 	}
 
 	void AllChecksSuccessfullLoadGameplay()
@@ -1088,11 +1087,11 @@ public class MainMenu : MonoBehaviour
 			{
 				enableFire();
 			});
-			var stores = StorePrefab.GetComponent<NewStoreScript>();
+			var store = StorePrefab.GetComponent<NewStoreScript>();
 
 			// When leaving the store, the shown gun is reset to the saved selection, so a gun that
 			// was only previewed does not stay on display.
-			stores.ChangeGun(PreferenceManager.getSelectedGun());
+			store.ChangeGun(PreferenceManager.getSelectedGun());
 			CategoryUpgradeSection.MoveToPostion(0, false, 0.6f);
 
 			// Leaving the store during the tutorial swaps the fourth hint for the fifth.
