@@ -647,10 +647,9 @@ public class LevelWindowManager : MonoBehaviour
 		SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType = LevelInfoManager.LevelType.Missions;
 		UpdateLevelInfo(NormalLevelsInfo, SingeltonBase<LevelInfoManager>.Instance.SelectedSniperLevel, MissionTitle, MissionTarget, MissionDescription);
 		UpdateArrowButtons();
-		GameObject[] _3DModelsCameras = this._3DModelsCameras;
-		foreach (GameObject gameObject in _3DModelsCameras)
+		foreach (GameObject modelCamera in _3DModelsCameras)
 		{
-			gameObject.SetActive(value: false);
+			modelCamera.SetActive(value: false);
 		}
 		RenderPlane.SetActive(value: false);
 		StartButton.SetActive(value: true);
@@ -679,14 +678,13 @@ public class LevelWindowManager : MonoBehaviour
 
 	public void Update3DModelCamera()
 	{
-		GameObject[] _3DModelsCameras = this._3DModelsCameras;
-		foreach (GameObject gameObject in _3DModelsCameras)
+		foreach (GameObject modelCamera in _3DModelsCameras)
 		{
-			gameObject.SetActive(value: false);
+			modelCamera.SetActive(value: false);
 		}
 		// SelectedBossLevel is 1-based, so boss level 1 uses camera 0. _3DModelsCameras needs at
 		// least as many entries as boss levels.
-		this._3DModelsCameras[SingeltonBase<LevelInfoManager>.Instance.SelectedBossLevel - 1].SetActive(value: true);
+		_3DModelsCameras[SingeltonBase<LevelInfoManager>.Instance.SelectedBossLevel - 1].SetActive(value: true);
 		RenderPlane.SetActive(value: true);
 	}
 
@@ -820,8 +818,8 @@ public class LevelWindowManager : MonoBehaviour
 	{
 		DownloadOnDemand.SetActive(false);
 		onDemandDownloading.SetActive(true);
-		int num = SingeltonBase<LevelInfoManager>.Instance.SelectedDLCLevel - 1;
-		string bundleName = "level" + num + "_craft";
+		int levelNum = SingeltonBase<LevelInfoManager>.Instance.SelectedDLCLevel - 1;
+		string bundleName = "level" + levelNum + "_craft";
 		if (StatusLoader == null)
 		{
 			StatusLoader = UnityEngine.Object.FindObjectOfType<DLC_Status_Loader>();
@@ -884,10 +882,9 @@ public class LevelWindowManager : MonoBehaviour
 		UpdateLevelInfo(DLC_LevelInfo, SingeltonBase<LevelInfoManager>.Instance.SelectedDLCLevel, DLCTitle, DLCTarget, DLCDescription);
 		SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType = LevelInfoManager.LevelType.DLC;
 		UpdateArrowButtons();
-		GameObject[] _3DModelsCameras = this._3DModelsCameras;
-		foreach (GameObject gameObject in _3DModelsCameras)
+		foreach (GameObject modelCamera in _3DModelsCameras)
 		{
-			gameObject.SetActive(value: false);
+			modelCamera.SetActive(value: false);
 		}
 		RenderPlane.SetActive(value: false);
 		checkDlCDownloadStatus();
@@ -1123,15 +1120,14 @@ public class LevelWindowManager : MonoBehaviour
 			GoldValue.text = levelInfoObject._LevelData[LvlNum - 1].CashCost.ToString();
 			XPValue.text = levelInfoObject._LevelData[LvlNum - 1].RewardXP.ToString();
 		}
-		Sniper3DLevelData[] levelData = levelInfoObject._LevelData;
-		foreach (Sniper3DLevelData sniper3DLevelData in levelData)
+		foreach (Sniper3DLevelData levelData in levelInfoObject._LevelData)
 		{
-			if ((bool)sniper3DLevelData.MissionImage)
+			if (levelData.MissionImage)
 			{
-				sniper3DLevelData.MissionImage.SetActive(value: false);
+				levelData.MissionImage.SetActive(value: false);
 			}
 		}
-		if ((bool)levelInfoObject._LevelData[LvlNum - 1].MissionImage)
+		if (levelInfoObject._LevelData[LvlNum - 1].MissionImage)
 		{
 			levelInfoObject._LevelData[LvlNum - 1].MissionImage.SetActive(value: true);
 		}
