@@ -20,8 +20,8 @@ public class DLCScriptController : MonoBehaviour
 		{
 			if(this.shouldStopMovement)
 			{
-				GameObject obj = GameObject.FindGameObjectWithTag("TestObj");
-          		MovingObject mov = obj.GetComponent<MovingObject> ();
+				GameObject testObject = GameObject.FindGameObjectWithTag("TestObj");
+          		MovingObject mov = testObject.GetComponent<MovingObject> ();
 				if(mov.MovementFlag)
 				{
 					mov.MovementFlag = false;
