@@ -836,9 +836,9 @@ public class PreferenceManager
 		return PlayerPrefs.GetInt("sound", 1) == 1;
 	}
 
-	public static void setSoundStatus(bool flag)
+	public static void setSoundStatus(bool isOn)
 	{
-		PlayerPrefs.SetInt("sound", flag ? 1 : 0);
+		PlayerPrefs.SetInt("sound", isOn ? 1 : 0);
 	}
 
 	public static bool getMusicStatus()
@@ -846,9 +846,9 @@ public class PreferenceManager
 		return PlayerPrefs.GetInt("music", 1) == 1;
 	}
 
-	public static void setMusicStatus(bool flag)
+	public static void setMusicStatus(bool isOn)
 	{
-		PlayerPrefs.SetInt("music", flag ? 1 : 0);
+		PlayerPrefs.SetInt("music", isOn ? 1 : 0);
 	}
 
 	public static bool getNotificationStatus()
@@ -856,27 +856,27 @@ public class PreferenceManager
 		return PlayerPrefs.GetInt("NOTIFICATION", 1) == 1;
 	}
 
-	public static void setNotificationStatus(bool flag)
+	public static void setNotificationStatus(bool isOn)
 	{
-		PlayerPrefs.SetInt("NOTIFICATION", flag ? 1 : 0);
+		PlayerPrefs.SetInt("NOTIFICATION", isOn ? 1 : 0);
 	}
 
 	public static bool ShouldShowLeaderboard()
 	{
 		// The counter is incremented on every call, including calls that return false. The first
 		// five calls (stored count 0 to 4) return true.
-		int @int = PlayerPrefs.GetInt("LEADERBOARDCOUNT", 0);
-		PlayerPrefs.SetInt("LEADERBOARDCOUNT", @int + 1);
-		if (@int < 5)
+		int shownCount = PlayerPrefs.GetInt("LEADERBOARDCOUNT", 0);
+		PlayerPrefs.SetInt("LEADERBOARDCOUNT", shownCount + 1);
+		if (shownCount < 5)
 		{
 			return true;
 		}
 		return false;
 	}
 
-	public static void setKillShot(int pKIllShot)
+	public static void setKillShot(int pKillShot)
 	{
-		PlayerPrefs.SetInt("KillShots", pKIllShot);
+		PlayerPrefs.SetInt("KillShots", pKillShot);
 	}
 
 	public static void upgradeKillShots(int pKillshot)
@@ -918,12 +918,11 @@ public class PreferenceManager
 	public static int getXP_LEVEL(ref int xp, ref int xpLimit)
 	{
 		xp = Constants.getPlayerXp();
-		int[] mAX_XP_VALS = MAX_XP_VALS;
 		// Returns the first index whose threshold is above xp. For example, xp 10 is below 14 at
 		// index 3, so the level is 3 and xpLimit is 14.
-		for (int i = 0; i < mAX_XP_VALS.Length; i++)
+		for (int i = 0; i < MAX_XP_VALS.Length; i++)
 		{
-			if (xp >= mAX_XP_VALS[i])
+			if (xp >= MAX_XP_VALS[i])
 			{
 				continue;
 			}
@@ -933,23 +932,23 @@ public class PreferenceManager
 		// XP at or above the last table entry falls through to here, where each extra level's step
 		// grows by 1152 over the previous step. The last table step is 2127234 - 2062362 = 64872.
 		// The next limit is 2127234 + 64872 + 1152 = 2193258, at level 101.
-		int num = MAX_XP_VALS[MAX_XP_VALS.Length - 1];
-		int num2 = MAX_XP_VALS[MAX_XP_VALS.Length - 2];
-		int num3 = num - num2;
-		int num4 = 1152;
-		int num5 = 100;
+		int limit = MAX_XP_VALS[MAX_XP_VALS.Length - 1];
+		int previousLimit = MAX_XP_VALS[MAX_XP_VALS.Length - 2];
+		int step = limit - previousLimit;
+		int stepGrowth = 1152;
+		int level = 100;
 		// The loop uses > rather than the table's >=, so XP exactly equal to a computed limit
 		// stays on the lower level. XP equal to the last table entry returns 100 with limit
 		// 2127234.
-		while (xp > num)
+		while (xp > limit)
 		{
-			num2 = num;
-			num = num2 + num3 + num4;
-			num3 = num - num2;
-			num5++;
+			previousLimit = limit;
+			limit = previousLimit + step + stepGrowth;
+			step = limit - previousLimit;
+			level++;
 		}
-		xpLimit = num;
-		return num5;
+		xpLimit = limit;
+		return level;
 	}
 
 	private static void setXP_Prev(int lvl)
@@ -971,13 +970,13 @@ public class PreferenceManager
 
 	public static DateTime getPromoTimer()
 	{
-		string @string = PlayerPrefs.GetString("promotimertag", string.Empty);
+		string storedTime = PlayerPrefs.GetString("promotimertag", string.Empty);
 		// A missing value returns DateTime.MinValue, which callers can treat as never set.
-		if (@string == string.Empty)
+		if (storedTime == string.Empty)
 		{
 			return DateTime.MinValue;
 		}
-		return DateTime.Parse(@string, CultureInfo.InvariantCulture);
+		return DateTime.Parse(storedTime, CultureInfo.InvariantCulture);
 	}
 
 	public static void setGameCloseTime()
@@ -987,12 +986,12 @@ public class PreferenceManager
 
 	public static DateTime getGameCloseTime()
 	{
-		string @string = PlayerPrefs.GetString("gameclosetime", string.Empty);
-		if (@string == string.Empty)
+		string storedTime = PlayerPrefs.GetString("gameclosetime", string.Empty);
+		if (storedTime == string.Empty)
 		{
 			return DateTime.MinValue;
 		}
-		return DateTime.Parse(@string, CultureInfo.InvariantCulture);
+		return DateTime.Parse(storedTime, CultureInfo.InvariantCulture);
 	}
 
 	public static void setEnergyValue(float value)
@@ -1019,17 +1018,16 @@ public class PreferenceManager
 
 	public static bool GetHasFinishedLevel(int level)
 	{
-		int @int = PlayerPrefs.GetInt("SNIPER_3D_LEVEL_PLAYED" + level, 0);
-		if (@int == 0)
+		if (PlayerPrefs.GetInt("SNIPER_3D_LEVEL_PLAYED" + level, 0) == 0)
 		{
 			return false;
 		}
 		return true;
 	}
 
-	public static void SetHasFinishedLevel(int level, bool flag)
+	public static void SetHasFinishedLevel(int level, bool finished)
 	{
-		if (flag)
+		if (finished)
 		{
 			PlayerPrefs.SetInt("SNIPER_3D_LEVEL_PLAYED" + level, 1);
 		}
@@ -1041,17 +1039,16 @@ public class PreferenceManager
 
 	public static bool GetHasFinishedBoss(int level)
 	{
-		int @int = PlayerPrefs.GetInt("SNIPER_3D_BOSS_PLAYED" + level, 0);
-		if (@int == 0)
+		if (PlayerPrefs.GetInt("SNIPER_3D_BOSS_PLAYED" + level, 0) == 0)
 		{
 			return false;
 		}
 		return true;
 	}
 
-	public static void SetHasFinishedBoss(int level, bool flag)
+	public static void SetHasFinishedBoss(int level, bool finished)
 	{
-		if (flag)
+		if (finished)
 		{
 			PlayerPrefs.SetInt("SNIPER_3D_BOSS_PLAYED" + level, 1);
 		}
