@@ -515,10 +515,10 @@ public class PreferenceManager
 
 	public static void upgradeAirGunDamage(int index, int pDamage)
 	{
-		if (getAirGunDamage(index) + (float)pDamage < STATCONSTANTS.GunMaxDamage[index])
+		if (getAirGunDamage(index) + pDamage < STATCONSTANTS.GunMaxDamage[index])
 		{
 			Debug.Log("Upgrading++++++++");
-			setAirGunDamage(index, getAirGunDamage(index) + (float)pDamage);
+			setAirGunDamage(index, getAirGunDamage(index) + pDamage);
 		}
 	}
 
@@ -594,11 +594,11 @@ public class PreferenceManager
 		// Outside the main menu, levels 3 and below always use gun 4, and an active try-gun offer
 		// overrides the saved choice. The stored SelectedGun is returned only when neither case
 		// applies.
-		if (Constants.Selected_Level <= 3 && (UnityEngine.Object)UnityEngine.Object.FindObjectOfType<MainMenu>() == (UnityEngine.Object)null)
+		if (Constants.Selected_Level <= 3 && UnityEngine.Object.FindObjectOfType<MainMenu>() == null)
 		{
 			return 4;
 		}
-		if (SingeltonBase<SmartDiscountManager>.Instance.TryGunOfferActive == 1 && (UnityEngine.Object)UnityEngine.Object.FindObjectOfType<MainMenu>() == (UnityEngine.Object)null)
+		if (SingeltonBase<SmartDiscountManager>.Instance.TryGunOfferActive == 1 && UnityEngine.Object.FindObjectOfType<MainMenu>() == null)
 		{
 			// The offer's GunId is 0-based while gun numbers here are 1-based, hence the +1.
 			return SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject.GunId + 1;
