@@ -291,7 +291,7 @@ public class PreferenceManager
 
 	public static int getAirGunRate1()
 	{
-		return PlayerPrefs.GetInt("AirGunRate1", 70);
+		return PlayerPrefs.GetInt("AirGunRate1", BASE_AIR_GUN_RATE_1);
 	}
 
 	public static void setRewardedCount(int Count)
@@ -301,7 +301,7 @@ public class PreferenceManager
 
 	public static int getRewardedVideoCount()
 	{
-		return PlayerPrefs.GetInt("RewardedVideoCount", 0);
+		return PlayerPrefs.GetInt("RewardedVideoCount", BASE_RewardedCount);
 	}
 
 	public static void setFirstTimeSeen()
@@ -331,7 +331,7 @@ public class PreferenceManager
 
 	public static int getAirGunRate2()
 	{
-		return PlayerPrefs.GetInt("AirGunRate2", 120);
+		return PlayerPrefs.GetInt("AirGunRate2", BASE_AIR_GUN_RATE_2);
 	}
 
 	public static void upgradeAirGunRate2(int pRate)
@@ -346,7 +346,7 @@ public class PreferenceManager
 
 	public static int getAirGunRate3()
 	{
-		return PlayerPrefs.GetInt("AirGunRate3", 200);
+		return PlayerPrefs.GetInt("AirGunRate3", BASE_AIR_GUN_RATE_3);
 	}
 
 	public static void upgradeAirGunRate3(int pRate)
@@ -361,7 +361,7 @@ public class PreferenceManager
 
 	public static int getAirGunRate4()
 	{
-		return PlayerPrefs.GetInt("AirGunRate4", 300);
+		return PlayerPrefs.GetInt("AirGunRate4", BASE_AIR_GUN_RATE_4);
 	}
 
 	public static void upgradeAirGunRate4(int pRate)
@@ -376,7 +376,7 @@ public class PreferenceManager
 
 	public static int getAirGunRate5()
 	{
-		return PlayerPrefs.GetInt("AirGunRate5", 450);
+		return PlayerPrefs.GetInt("AirGunRate5", BASE_AIR_GUN_RATE_5);
 	}
 
 	public static void upgradeAirGunRate5(int pRate)
@@ -557,7 +557,7 @@ public class PreferenceManager
 
 	public static int getGrenadeGunRate()
 	{
-		return PlayerPrefs.GetInt("GrenadeGunRate", 10);
+		return PlayerPrefs.GetInt("GrenadeGunRate", BASE_GRENADE_GUN_RATE);
 	}
 
 	public void upgradeGrenadeGunRate(int pRate)
@@ -623,7 +623,7 @@ public class PreferenceManager
 
 	public static int getMinesLevel()
 	{
-		return PlayerPrefs.GetInt("MinesLevel", 1);
+		return PlayerPrefs.GetInt("MinesLevel", BASE_MinesLevel);
 	}
 
 	public static void setAtillaryLevel(int pAtillaryLevel)
@@ -638,7 +638,7 @@ public class PreferenceManager
 
 	public static int getAtillaryLevel()
 	{
-		return PlayerPrefs.GetInt("AtillaryLevel", 1);
+		return PlayerPrefs.GetInt("AtillaryLevel", BASE_AtillaryLevel);
 	}
 
 	public static void setInvisiabilityLevel(int pInvisiabilityLevel)
@@ -653,7 +653,7 @@ public class PreferenceManager
 
 	public static int getInvisiabilityLevel()
 	{
-		return PlayerPrefs.GetInt("InvisiabilityLevel", 1);
+		return PlayerPrefs.GetInt("InvisiabilityLevel", BASE_InvisiabilityLevel);
 	}
 
 	public static void setAirStrikeLevel(int pAirStrikeLevel)
@@ -668,7 +668,7 @@ public class PreferenceManager
 
 	public static int getAirStrikeLevel()
 	{
-		return PlayerPrefs.GetInt("AirStrikeLevel", 1);
+		return PlayerPrefs.GetInt("AirStrikeLevel", BASE_AirStrikeLevel);
 	}
 
 	public static void setPlayerHealth(int pHealth)
@@ -678,7 +678,7 @@ public class PreferenceManager
 
 	public static int getPlayeHealth()
 	{
-		return PlayerPrefs.GetInt("PlayerHealth", 100);
+		return PlayerPrefs.GetInt("PlayerHealth", BASE_HEALTH);
 	}
 
 	public static void UpdatePlayerHealth(int pHealth)
@@ -693,7 +693,7 @@ public class PreferenceManager
 
 	public static int getPlayePower()
 	{
-		return PlayerPrefs.GetInt("PlayerPower", 100);
+		return PlayerPrefs.GetInt("PlayerPower", BASE_POWER);
 	}
 
 	public static void UpdatePlayerPower(int pPower)
@@ -867,7 +867,7 @@ public class PreferenceManager
 		// five calls (stored count 0 to 4) return true.
 		int shownCount = PlayerPrefs.GetInt("LEADERBOARDCOUNT", 0);
 		PlayerPrefs.SetInt("LEADERBOARDCOUNT", shownCount + 1);
-		if (shownCount < 5)
+		if (shownCount < leaderboardShowCount)
 		{
 			return true;
 		}
@@ -886,7 +886,7 @@ public class PreferenceManager
 
 	public static int getKillShots()
 	{
-		return PlayerPrefs.GetInt("KillShots", 0);
+		return PlayerPrefs.GetInt("KillShots", BASE_KillShot);
 	}
 
 	private static void setXP(int xp)
