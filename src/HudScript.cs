@@ -41,7 +41,7 @@ public class HudScript : MonoBehaviour
     #endregion
 
     #region Private Variablesx
-    private bool SloMo = true;
+    private bool isSloMoAllowed = true;
     private bool isShieldOn, isAirstrikeOn;
     private float currentPower;
     private int pAirstrikePower, pMinesPower, pInvulPower;
@@ -92,13 +92,13 @@ public class HudScript : MonoBehaviour
     }
 
     public void BlockSloMo () {
-        SloMo = false;
+        isSloMoAllowed = false;
     }
     public void AllowSloMo () {
-        SloMo = true;
+        isSloMoAllowed = true;
     }
     private void OnSloMoPressed () {
-        if (SloMo) {
+        if (isSloMoAllowed) {
             if (Constants.Selected_Level - 1 == 2 && !Sniper3DTutorialPreferenceManager.GetHasBeenThroughGamePlayTutorial3 ()) {
                 FindObjectOfType<Sniper3DGameplayTutorialManager> ().TutorialIsSlowMoPressed = true;
                 Time.timeScale = 1f;
@@ -114,8 +114,8 @@ public class HudScript : MonoBehaviour
         }
     }
 
-    public void ShowMissionDetailDialog (bool flag) {
-        MissionDetailsDialog.gameObject.SetActive (flag);
+    public void ShowMissionDetailDialog (bool show) {
+        MissionDetailsDialog.gameObject.SetActive (show);
        
     }
     private void Awake () {
@@ -145,14 +145,14 @@ public class HudScript : MonoBehaviour
 
     private bool isGoingToDownloadAsset (int levelNum) {
         if (isValidLevel (levelNum)) {
-            string mStr_assetName = "level" + levelNum + "_craft";
+            string assetName = "level" + levelNum + "_craft";
             if (StatusLoader == null) {
                 StatusLoader = FindObjectOfType<DLC_Status_Loader> ();
             }
-            if (StatusLoader.isAssetDownloaded (mStr_assetName)) {
+            if (StatusLoader.isAssetDownloaded (assetName)) {
                 return false;
             }
-            StatusLoader.DownloadAssetOnDemand (mStr_assetName);
+            StatusLoader.DownloadAssetOnDemand (assetName);
             return true;
         }
         return false;
@@ -242,8 +242,8 @@ public class HudScript : MonoBehaviour
         currentPower = PreferenceManager.getPlayePower ();
         updatePowerBar ();
     }
-    public void ShowCivilianWarning (bool flag) {
-        CivilianWarning.SetActive (flag);
+    public void ShowCivilianWarning (bool show) {
+        CivilianWarning.SetActive (show);
     }
 
     public void OnPausePressed () {
@@ -330,7 +330,7 @@ public class HudScript : MonoBehaviour
         int totalEnemies = FindObjectOfType<Sniper3DEnemyHandler> ().totalEnemies;
         int playerKP = Constants.getLevelKP ();
         txtEnemyCount.text = playerKP + "/" + totalEnemies;
-        fillAmount = (float)playerKP / (float)totalEnemies;
+        fillAmount = (float)playerKP / totalEnemies;
         if (totalEnemies > 1000) {
             fillAmount = 0;
             txtEnemyCount.text = playerKP + "/" + "Infinity";
@@ -554,8 +554,7 @@ public class HudScript : MonoBehaviour
             SoundText.text = "Sound/Off";
     }
     void SetSoundText () {
-        var status = PreferenceManager.getSoundStatus ();
-        if (status)
+        if (PreferenceManager.getSoundStatus ())
             SoundText.text = "Sound/On";
         else
             SoundText.text = "Sound/Off";
