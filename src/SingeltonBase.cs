@@ -8,11 +8,11 @@ public class SingeltonBase<T> : MonoBehaviour where T : Component {
             if(_instance == null) {
                 _instance = FindObjectOfType(typeof(T)) as T;
                 if(_instance == null) {
-                    var obj = new GameObject
+                    var singletonObject = new GameObject
                     {
                         hideFlags = HideFlags.HideAndDontSave
                     };
-                    _instance = obj.AddComponent(typeof(T)) as T;
+                    _instance = singletonObject.AddComponent(typeof(T)) as T;
                 }
             }
             return _instance;
