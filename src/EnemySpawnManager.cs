@@ -255,30 +255,30 @@ public class EnemySpawnManager : MonoBehaviour
             // Id 3 is the copter and 4 the tank; the cases are not in numeric order.
             case 0:
             {
-				EnemySoldierScript tempItem = simpleSoldierPrefab.Spawn(getSoldierStartFixedSpawnPoint());
+				EnemySoldierScript soldier = simpleSoldierPrefab.Spawn(getSoldierStartFixedSpawnPoint());
 				
-				tempItem.playStepSound();
-                tempItem.onSoldierSpawnSAD(sadLvlManager.getEnemyData((int)EnemyData.EnemyType.SIMPLE_SOLDIER));
+				soldier.playStepSound();
+                soldier.onSoldierSpawnSAD(sadLvlManager.getEnemyData((int)EnemyData.EnemyType.SIMPLE_SOLDIER));
             } break;
             case 1:
             {
-                EnemyCommandoScript tempItem = commandoPrefab.Spawn(getSoldierStartFixedSpawnPoint());
-                tempItem.onRocketSpawnSAD(sadLvlManager.getEnemyData((int)EnemyData.EnemyType.COMMANDO));
+                EnemyCommandoScript commando = commandoPrefab.Spawn(getSoldierStartFixedSpawnPoint());
+                commando.onRocketSpawnSAD(sadLvlManager.getEnemyData((int)EnemyData.EnemyType.COMMANDO));
             } break;
             case 2:
             {
-                EnemyHUMVScript tempItem = humVPrefab.Spawn(getTankStartFixedSpawnPoint());
-                tempItem.onHUMVSpawnSAD(sadLvlManager.getEnemyData((int)EnemyData.EnemyType.HUMV));
+                EnemyHUMVScript humv = humVPrefab.Spawn(getTankStartFixedSpawnPoint());
+                humv.onHUMVSpawnSAD(sadLvlManager.getEnemyData((int)EnemyData.EnemyType.HUMV));
             } break;
             case 4:
             {
-                EnemyTankScript tempItem = tankPrefab.Spawn(getTankStartFixedSpawnPoint());
-                tempItem.onTankSpawnSAD(sadLvlManager.getEnemyData((int)EnemyData.EnemyType.TANK));
+                EnemyTankScript tank = tankPrefab.Spawn(getTankStartFixedSpawnPoint());
+                tank.onTankSpawnSAD(sadLvlManager.getEnemyData((int)EnemyData.EnemyType.TANK));
             } break;
             case 3:
             {
-                EnemyCopterScript tempItem = helicopterPrefab.Spawn(getCopterStartFixedSpawnPoint());
-                tempItem.onCopterSpawnSAD(sadLvlManager.getEnemyData((int)EnemyData.EnemyType.COPTER));
+                EnemyCopterScript copter = helicopterPrefab.Spawn(getCopterStartFixedSpawnPoint());
+                copter.onCopterSpawnSAD(sadLvlManager.getEnemyData((int)EnemyData.EnemyType.COPTER));
             } break;
             // Id -1 spawns a whole squad by calling spawnEnemy for each member. It stops early
             // once Constants.totalSpawn passes the level's total.
@@ -308,29 +308,29 @@ public class EnemySpawnManager : MonoBehaviour
         {
             case 0:
             {
-                EnemySoldierScript tempItem = simpleSoldierPrefab.Spawn(getSoldierStartFixedSpawnPoint());
-                tempItem.playStepSound();
-                tempItem.onSoldierSpawnPAB(sadLvlManager.getEnemyData((int)EnemyData.EnemyType.SIMPLE_SOLDIER), getSoldierExitFixedSpawnPoint());
+                EnemySoldierScript soldier = simpleSoldierPrefab.Spawn(getSoldierStartFixedSpawnPoint());
+                soldier.playStepSound();
+                soldier.onSoldierSpawnPAB(sadLvlManager.getEnemyData((int)EnemyData.EnemyType.SIMPLE_SOLDIER), getSoldierExitFixedSpawnPoint());
             } break;
             case 1:
             {
-                EnemyCommandoScript tempItem = commandoPrefab.Spawn(getSoldierStartFixedSpawnPoint());
-                tempItem.onRocketSpawnPAB(sadLvlManager.getEnemyData((int)EnemyData.EnemyType.COMMANDO), getSoldierExitFixedSpawnPoint());
+                EnemyCommandoScript commando = commandoPrefab.Spawn(getSoldierStartFixedSpawnPoint());
+                commando.onRocketSpawnPAB(sadLvlManager.getEnemyData((int)EnemyData.EnemyType.COMMANDO), getSoldierExitFixedSpawnPoint());
             } break;
             case 2:
             {
-                EnemyHUMVScript tempItem = humVPrefab.Spawn(getTankStartFixedSpawnPoint());
-                tempItem.onHUMVSpawnPAB(sadLvlManager.getEnemyData((int)EnemyData.EnemyType.HUMV), getTankExitFixedSpawnPoint());
+                EnemyHUMVScript humv = humVPrefab.Spawn(getTankStartFixedSpawnPoint());
+                humv.onHUMVSpawnPAB(sadLvlManager.getEnemyData((int)EnemyData.EnemyType.HUMV), getTankExitFixedSpawnPoint());
             } break;
             case 4:
             {
-                EnemyTankScript tempItem = tankPrefab.Spawn(getTankStartFixedSpawnPoint());
-                tempItem.onTankSpawnPAB(sadLvlManager.getEnemyData((int)EnemyData.EnemyType.TANK), getTankExitFixedSpawnPoint());
+                EnemyTankScript tank = tankPrefab.Spawn(getTankStartFixedSpawnPoint());
+                tank.onTankSpawnPAB(sadLvlManager.getEnemyData((int)EnemyData.EnemyType.TANK), getTankExitFixedSpawnPoint());
             } break;
             case 3:
             {
-                EnemyCopterScript tempItem = helicopterPrefab.Spawn(getCopterStartFixedSpawnPoint());
-                tempItem.onCopterSpawnPAB(sadLvlManager.getEnemyData((int)EnemyData.EnemyType.COPTER), getCopterExitFixedSpawnPoint());
+                EnemyCopterScript copter = helicopterPrefab.Spawn(getCopterStartFixedSpawnPoint());
+                copter.onCopterSpawnPAB(sadLvlManager.getEnemyData((int)EnemyData.EnemyType.COPTER), getCopterExitFixedSpawnPoint());
             }
             break;
             case -1:
@@ -345,58 +345,58 @@ public class EnemySpawnManager : MonoBehaviour
     /// These are round-robin cursors. With 3 soldier points, successive calls return indices 0, 1,
     /// 2, 0 and so on. An empty list throws on the first call.
     /// </summary>
-    int spc, tpc, cpc;
+    int soldierStartCursor, tankStartCursor, copterStartCursor;
     private Vector3 getSoldierStartFixedSpawnPoint()
     {
-        if (spc == soldierStartSpawnPointList.Count)
-            spc = 0;
+        if (soldierStartCursor == soldierStartSpawnPointList.Count)
+            soldierStartCursor = 0;
 
-        return soldierStartSpawnPointList[spc++].transform.position;
+        return soldierStartSpawnPointList[soldierStartCursor++].transform.position;
     }
 
     private Vector3 getTankStartFixedSpawnPoint()
     {
-        if (tpc == tankStartSpawnPointList.Count)
-            tpc = 0;
+        if (tankStartCursor == tankStartSpawnPointList.Count)
+            tankStartCursor = 0;
 
-        return tankStartSpawnPointList[tpc++].transform.position;
+        return tankStartSpawnPointList[tankStartCursor++].transform.position;
     }
 
     private Vector3 getCopterStartFixedSpawnPoint()
     {
-        if (cpc == copterStartSpawnPointList.Count)
-            cpc = 0;
+        if (copterStartCursor == copterStartSpawnPointList.Count)
+            copterStartCursor = 0;
 
-        return copterStartSpawnPointList[cpc++].transform.position;
+        return copterStartSpawnPointList[copterStartCursor++].transform.position;
     }
 
     /// <summary>
     /// Exit cursors are kept apart from the start cursors but advance in step with them in
     /// spawnEnemyPAB. Soldiers and commandos share one pair.
     /// </summary>
-    int espc, etpc, ecpc;
+    int soldierExitCursor, tankExitCursor, copterExitCursor;
     private Transform getSoldierExitFixedSpawnPoint()
     {
-        if (espc == soldierExitSpawnPointList.Count)
-            espc = 0;
+        if (soldierExitCursor == soldierExitSpawnPointList.Count)
+            soldierExitCursor = 0;
 
-        return soldierExitSpawnPointList[espc++].transform;
+        return soldierExitSpawnPointList[soldierExitCursor++].transform;
     }
 
     private Transform getTankExitFixedSpawnPoint()
     {
-        if (etpc == tankExitSpawnPointList.Count)
-            etpc = 0;
+        if (tankExitCursor == tankExitSpawnPointList.Count)
+            tankExitCursor = 0;
 
-        return tankExitSpawnPointList[etpc++].transform;
+        return tankExitSpawnPointList[tankExitCursor++].transform;
     }
 
     private Transform getCopterExitFixedSpawnPoint()
     {
-        if (ecpc == copterExitSpawnPointList.Count)
-            ecpc = 0;
+        if (copterExitCursor == copterExitSpawnPointList.Count)
+            copterExitCursor = 0;
 
-        return copterExitSpawnPointList[ecpc++].transform;
+        return copterExitSpawnPointList[copterExitCursor++].transform;
     }
 
     private void saveSpawnPoints(int lvlPos)
