@@ -95,11 +95,11 @@ public class BundleLoaderManager : MonoBehaviour
                     if (bundle != null)
                     {
                         // The asset is looked up under the bundle's own name, not under assetName.
-                        GameObject LoadedObj = (GameObject)bundle.m_AssetBundle.LoadAssetAsync(assetBundleName, typeof(GameObject)).asset;
-                        if (LoadedObj != null)
+                        GameObject template = (GameObject)bundle.m_AssetBundle.LoadAssetAsync(assetBundleName, typeof(GameObject)).asset;
+                        if (template != null)
                         {
                             // Subscribers receive the instance just created.
-                            OnGameObjectInt((GameObject)Instantiate(LoadedObj));
+                            OnGameObjectInt((GameObject)Instantiate(template));
                         }
                     }
                 }
@@ -314,7 +314,7 @@ public class BundleLoaderManager : MonoBehaviour
             GameObject prefab = operations[i].GetAsset<GameObject>();
             if (prefab != null)
             {
-                GameObject go = Instantiate(prefab) as GameObject;
+                Instantiate(prefab);
             }
         }
     }
