@@ -35,7 +35,7 @@ public class DLC_Status_Loader : SingeltonBase<DLC_Status_Loader>
         isLoaded = false;
         if (BL == null)
         {
-            BL = FindObjectOfType<BundleLoaderManager>() as BundleLoaderManager;
+            BL = FindObjectOfType<BundleLoaderManager>();
         }
 
         BL.showAsset(assetBundleName);
@@ -44,7 +44,7 @@ public class DLC_Status_Loader : SingeltonBase<DLC_Status_Loader>
 
     void Start()
     {
-        BL = FindObjectOfType<BundleLoaderManager>() as BundleLoaderManager;
+        BL = FindObjectOfType<BundleLoaderManager>();
         DontDestroyOnLoad(this.gameObject);
 
     }
@@ -55,49 +55,49 @@ public class DLC_Status_Loader : SingeltonBase<DLC_Status_Loader>
     public bool isAllAssetsLoaded()
     {
         count = ListOfDownLoadAbleAssets.Length;
-        int counter = 0;
+        int index = 0;
         if (BL == null)
         {
-            BL = FindObjectOfType<BundleLoaderManager>() as BundleLoaderManager;
+            BL = FindObjectOfType<BundleLoaderManager>();
         }
-        while (counter < count)
+        while (index < count)
         {
-            if (!BL.isAssetInCache(mAssetbundleNames.GetAssetBundleNameS(ListOfDownLoadAbleAssets[counter])))
+            if (!BL.isAssetInCache(mAssetbundleNames.GetAssetBundleNameS(ListOfDownLoadAbleAssets[index])))
                 return false;
-            counter++;
+            index++;
         }
         return true;
     }
-    public bool isAssetDownloaded(string assetName)
+    public bool isAssetDownloaded(string assetBundleName)
     {
         if (BL == null)
         {
-            BL = FindObjectOfType<BundleLoaderManager>() as BundleLoaderManager;
+            BL = FindObjectOfType<BundleLoaderManager>();
         }
 
-        if (!BL.isAssetInCache(assetName))
+        if (!BL.isAssetInCache(assetBundleName))
             return false;
         else
         {
             return true;
         }
     }
-    public void DownloadAssetOnDemand(string assetName)
+    public void DownloadAssetOnDemand(string assetBundleName)
     {
 
         SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:Region2:LevelDownloadStart");
         // The handler unsubscribes itself, so each call gets one notification. Calls that overlap
         // stack extra subscriptions.
-        BundleLoaderManager.OnDataDownload += OnDemanAssetDownloaded;
+        BundleLoaderManager.OnDataDownload += OnDemandDownloadFinished;
         if (BL == null)
         {
-            BL = FindObjectOfType<BundleLoaderManager>() as BundleLoaderManager;
+            BL = FindObjectOfType<BundleLoaderManager>();
         }
-        BL.AssetDownloadAction(assetName);
+        BL.AssetDownloadAction(assetBundleName);
     }
-    private void OnDemanAssetDownloaded()
+    private void OnDemandDownloadFinished()
     {
-        BundleLoaderManager.OnDataDownload -= OnDemanAssetDownloaded;
+        BundleLoaderManager.OnDataDownload -= OnDemandDownloadFinished;
         OnDemandAssetDownloaded();
         SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:Region2:LevelDownloadComplete");
     }
@@ -107,7 +107,7 @@ public class DLC_Status_Loader : SingeltonBase<DLC_Status_Loader>
         if (!isDownloading)
         {
             isDownloading = true;
-            StartCoroutine(DownloadAeet());
+            StartCoroutine(DownloadAssets());
         }
 
 
@@ -117,7 +117,7 @@ public class DLC_Status_Loader : SingeltonBase<DLC_Status_Loader>
         Debug.Log("AB: showAB before check");
         if (BL == null)
         {
-            BL = FindObjectOfType<BundleLoaderManager>() as BundleLoaderManager;
+            BL = FindObjectOfType<BundleLoaderManager>();
         }
         // Only cached bundles go on; the download action then loads from cache and LoadAsset shows
         // the result once OnDataDownload fires.
@@ -125,7 +125,7 @@ public class DLC_Status_Loader : SingeltonBase<DLC_Status_Loader>
         {
             Debug.Log("AB: showAB after check");
             isLoaded = false;
-            BundleLoaderManager.OnDataDownload += new System.Action(LevelLoaded);
+            BundleLoaderManager.OnDataDownload += LevelLoaded;
             BL.AssetDownloadAction(assetBundleName);
             StartCoroutine(LoadAsset(assetBundleName));
         }
@@ -151,55 +151,55 @@ public class DLC_Status_Loader : SingeltonBase<DLC_Status_Loader>
     {
         
         yield return new WaitForSeconds(0.1f);
-        float[] countArraySize = new float[count];
+        float[] cumulativeSizes = new float[count];
         if (count > 0)
         {
-            countArraySize[0] = getAssetSize(mAssetbundleNames.GetAssetBundleNameS(ListOfDownLoadAbleAssets[0]));
+            cumulativeSizes[0] = getAssetSize(mAssetbundleNames.GetAssetBundleNameS(ListOfDownLoadAbleAssets[0]));
         
             for (int i = 1; i < count; i++)
             {
-                countArraySize[i] = countArraySize[i - 1] + getAssetSize(mAssetbundleNames.GetAssetBundleNameS(ListOfDownLoadAbleAssets[i]));
+                cumulativeSizes[i] = cumulativeSizes[i - 1] + getAssetSize(mAssetbundleNames.GetAssetBundleNameS(ListOfDownLoadAbleAssets[i]));
             }
         }
         if (BL == null)
         {
-            BL = FindObjectOfType<BundleLoaderManager>() as BundleLoaderManager;
+            BL = FindObjectOfType<BundleLoaderManager>();
         }
         while (counter < count)
         {
             yield return new WaitForSeconds(1);
-            percentageOfDownload(countArraySize);
+            percentageOfDownload(cumulativeSizes);
 
         }
 
 
     }
-    void percentageOfDownload(float[] array)
+    void percentageOfDownload(float[] cumulativeSizes)
     {
         
         // Needs count > 0. Example: counter 1, percentProgress 50 gives 0.5 × 20 + 10 = 20 of 60,
         // about 33.3%.
-        float totalarraysize = array[count - 1];
+        float totalDownloadSize = cumulativeSizes[count - 1];
         
         float sizedDownloaded = 0f;
         
         if (counter < count)
         {
-            sizedDownloaded = array[counter] - (counter > 0 ? array[counter - 1] : 0); // size of the file which is downloading
+            sizedDownloaded = cumulativeSizes[counter] - (counter > 0 ? cumulativeSizes[counter - 1] : 0); // size of the file which is downloading
             
         }
         sizedDownloaded = (BL.percentProgress / 100) * sizedDownloaded;
-        float afterwordSize = 0;
+        float finishedSize = 0;
         if (counter > 0)
         {
-            afterwordSize = array[counter - 1];
+            finishedSize = cumulativeSizes[counter - 1];
            
         }
-        float i = (sizedDownloaded + afterwordSize) / totalarraysize * 100;
+        float percentage = (sizedDownloaded + finishedSize) / totalDownloadSize * 100;
         // Values above 100 are ignored, so the last valid percentage stays.
-        if (i <= 100f)
+        if (percentage <= 100f)
         {
-            totalPercentage = i;
+            totalPercentage = percentage;
         }
     }
 
@@ -207,7 +207,7 @@ public class DLC_Status_Loader : SingeltonBase<DLC_Status_Loader>
     {
         if (BL == null)
         {
-            BL = FindObjectOfType<BundleLoaderManager>() as BundleLoaderManager;
+            BL = FindObjectOfType<BundleLoaderManager>();
         }
         foreach (mAssetbundleNames item in BL.AssetbundleDownloadData)
         {
@@ -226,19 +226,19 @@ public class DLC_Status_Loader : SingeltonBase<DLC_Status_Loader>
     /// Downloads one bundle at a time. The next starts only after OnDataDownload sets goToNext,
     /// plus a one-second pause.
     /// </summary>
-    IEnumerator DownloadAeet()
+    IEnumerator DownloadAssets()
     {
         assetDownloaded = false;
         Debug.Log("AB: showAB into download loop: " + count);
 
-        BundleLoaderManager.OnDataDownload += new System.Action(AssetDownLoaded);
+        BundleLoaderManager.OnDataDownload += AssetDownLoaded;
 
         count = ListOfDownLoadAbleAssets.Length;
         counter = 0;
         StartCoroutine(percentageCalculator());
         if (BL == null)
         {
-            BL = FindObjectOfType<BundleLoaderManager>() as BundleLoaderManager;
+            BL = FindObjectOfType<BundleLoaderManager>();
         }
         SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:Region2:EpisodeDownloadStart");
         while (counter < count)
