@@ -26,10 +26,10 @@ public class EnvironmentManager : MonoBehaviour
 			}
 		} else {
 			currentEnv = USM_Env;
-			DonotDestroy temp = GameObject.FindObjectOfType<DonotDestroy>();
-			if (temp != null) {
-				temp.gameObject.SetActive (false);
-				craftEnv = temp.gameObject;
+			DonotDestroy keptCraftEnv = GameObject.FindObjectOfType<DonotDestroy>();
+			if (keptCraftEnv != null) {
+				keptCraftEnv.gameObject.SetActive (false);
+				craftEnv = keptCraftEnv.gameObject;
 			}
 		}
 
