@@ -10,7 +10,7 @@ public class TheifCarChaseStart : MonoBehaviour {
 	public bool is_first_time=true;
 	UnityStandardAssets.Vehicles.Car.CarController _vehicle;
 	float speedOfStoppage;
-	PrisonerBehaviour enemyP = null;
+	PrisonerBehaviour currentPrisoner = null;
 
 	// Use this for initialization
 	void Start () {
@@ -49,11 +49,11 @@ public class TheifCarChaseStart : MonoBehaviour {
 					_vehicle.MaxSpeed = speedOfStoppage;
 					foreach (PrisonerBehaviour enemy in EnemiesToBeActivated) {
 						enemy.enabled = true;
-						enemyP = enemy;
+						currentPrisoner = enemy;
 						// Each prisoner gets one second before it may panic.
 						yield return new WaitForSeconds(1);
-						if(!enemyP.should_not_panic_if_activated) {
-							enemyP.Panic ();
+						if(!currentPrisoner.should_not_panic_if_activated) {
+							currentPrisoner.Panic ();
 						}
 					}
 
