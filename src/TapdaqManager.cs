@@ -44,8 +44,8 @@ public class TapdaqManager : SingeltonBase<TapdaqManager> {
         return IsVideoAdLoaded;
     }
 
-    public void InitTapdaq(AdAvailableDelegate sizeOfCrosspromotion, TapdaqReadyDelegate onTapdaqReady) {
-        OnAdAvailable += sizeOfCrosspromotion;
+    public void InitTapdaq(AdAvailableDelegate onAdAvailable, TapdaqReadyDelegate onTapdaqReady) {
+        OnAdAvailable += onAdAvailable;
         OnTapdaqReady += onTapdaqReady;
         InitTapdaq();
     }
