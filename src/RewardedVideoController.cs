@@ -57,9 +57,7 @@ public class RewardedVideoController : MonoBehaviour {
     // Initialize the Ads listeners and service.
     void InitUnityAds()
     {
-		string appId = null;
-
-		appId = androidGameId;  
+		string appId = androidGameId;
 
         // No initialization with an empty id, or when the SDK is already initialized.
         if (string.IsNullOrEmpty(appId))
