@@ -26,7 +26,7 @@ public class UpsightAdmanager : MonoBehaviour
 
 	public void SendContentRequest(string placement)
 	{
-		Upsight.sendContentRequest(placement, true, true, (Dictionary<string, object>)null);
+		Upsight.sendContentRequest(placement, true, true, null);
 		Debug.Log("+++++++++++++++++++++++++++++++++++++ showing UpSight Placement : " + placement);
 	}
 
