@@ -620,7 +620,7 @@ namespace UnityEngine
 			Broadcast("OnLevelWasLoaded", index);
 		}
 
-		// Binds the serialized GameObject/Component fields the builder left null (see OUTSIDE.md, "Scenes").
+		// Binds the serialized GameObject/Component fields the builder left null.
 		static void Bind(GameObject[] built, Component[] components)
 		{
 			List<Component> blanks = new List<Component>();
