@@ -131,7 +131,7 @@ namespace Game.Tests
 	}
 
 	/// <summary>
-	/// Job 1: aim and fire (MouseLook).
+	/// Aim and fire (MouseLook).
 	/// </summary>
 	public class AimFireTests
 	{

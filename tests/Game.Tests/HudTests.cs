@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Job 4: the HUD in a mission (HudScript): texts, counter, powers, refills, slow motion, pause.
+	/// The HUD in a mission (HudScript): texts, counter, powers, refills, slow motion, pause.
 	/// </summary>
 	public class HudTests
 	{

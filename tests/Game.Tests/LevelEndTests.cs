@@ -5,7 +5,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Job 5: the level-end screen (LevelWinFail): rewards, progress, server sync and its buttons.
+	/// The level-end screen (LevelWinFail): rewards, progress, server sync and its buttons.
 	/// </summary>
 	public class LevelEndTests
 	{

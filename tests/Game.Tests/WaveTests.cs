@@ -7,7 +7,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Jobs 2 and 3: the stand-and-deliver wave and the point A to B run (EnemySpawnManager, the
+	/// The stand-and-deliver wave and the point A to B run (EnemySpawnManager, the
 	/// enemies, SADLevelManager, Sniper3DEnemyHandler, PlayerScript).
 	/// </summary>
 	public class WaveTests
