@@ -33,21 +33,21 @@ public class PlayerScript : MonoBehaviour
 		return playerCurrentHealth;
 	}
 
-	public void setHealth(float h)
+	public void setHealth(float health)
 	{
-		playerCurrentHealth = Mathf.Min(h, MaxHealth);
+		playerCurrentHealth = Mathf.Min(health, MaxHealth);
 		updateHealthBar();
 	}
 
 	/// <summary>
 	/// Not held off by the shield: an escape fail (999999) must always end the level.
 	/// </summary>
-	public void setDamage(float dmg)
+	public void setDamage(float damage)
 	{
 		if (dead)
 			return;
 
-		playerCurrentHealth -= dmg;
+		playerCurrentHealth -= damage;
 		hitSprite.SetActive(true);
 		BloodSplat.SetActive(true);
 		CancelInvoke("hideHit");
