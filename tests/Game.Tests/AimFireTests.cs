@@ -112,13 +112,13 @@ namespace Game.Tests
 
 		public static float Pitch()
 		{
-			return (float)System.Math.Asin(Look().transform.forward.y) * 57.29578f;
+			return (float)System.Math.Asin(Look().transform.forward.y) * Mathf.Rad2Deg;
 		}
 
 		public static float Yaw()
 		{
 			Vector3 f = Look().transform.forward;
-			return (float)System.Math.Atan2(f.x, f.z) * 57.29578f;
+			return (float)System.Math.Atan2(f.x, f.z) * Mathf.Rad2Deg;
 		}
 
 		// The level-end screen is up and its panel slid in once the server answered.
