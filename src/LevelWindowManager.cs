@@ -237,9 +237,9 @@ public class LevelWindowManager : MonoBehaviour
 		InAppHandler.SeasonInappStatusRecieved -= purChaseSeasonSuccess;
 		InAppHandler.SeasonInappStatusFailed -= InAppFailed;
 		DownloadDataDlc();
-		ComingSoonRegion.SetActive(value: true);
+		ComingSoonRegion.SetActive(true);
 		snimationUpDown.enabled = false;
-		purchaseInfo.SetActive(value: false);
+		purchaseInfo.SetActive(false);
 		ActiveRewardedVideoButton(state: false);
 		RewardedVideoCancelDialog();
 		SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:Region2:EpisodeBuyPressed:InappSuccess");
@@ -279,7 +279,7 @@ public class LevelWindowManager : MonoBehaviour
 	{
 		currentVideoCount = PreferenceManager.getRewardedVideoCount();
 		ActiveRewardedVideoButton(state: true);
-		purchaseInfo.SetActive(value: false);
+		purchaseInfo.SetActive(false);
 		RewardedVideoDialog.MoveToPostion(0, oneframe: false, 0.1f);
 		if (!RVCoroutineWorking)
 		{
@@ -290,7 +290,7 @@ public class LevelWindowManager : MonoBehaviour
 
 	public void OnRewardedVideoClicked()
 	{
-		purchaseInfo.SetActive(value: false);
+		purchaseInfo.SetActive(false);
 		RewardedVideoDialog.MoveToPostion(0, oneframe: false, 0.1f);
 		if (!RVCoroutineWorking)
 		{
@@ -331,9 +331,9 @@ public class LevelWindowManager : MonoBehaviour
 	{
 		ActiveRewardedVideoButton(state: false);
 		DownloadDataDlc();
-		ComingSoonRegion.SetActive(value: true);
+		ComingSoonRegion.SetActive(true);
 		snimationUpDown.enabled = false;
-		purchaseInfo.SetActive(value: false);
+		purchaseInfo.SetActive(false);
 		Constants.SeasonBought = true;
 		SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:Region2:RewardedVideoScreen:EpisodeUnlockedOnRV");
 	}
@@ -420,7 +420,7 @@ public class LevelWindowManager : MonoBehaviour
 				}
 				if (!States[currentVideoCount].NoVideoAvailAble.activeSelf)
 				{
-					States[currentVideoCount].NoVideoAvailAble.SetActive(value: true);
+					States[currentVideoCount].NoVideoAvailAble.SetActive(true);
 				}
 			}
 			yield return new WaitForSeconds(2f);
@@ -456,11 +456,11 @@ public class LevelWindowManager : MonoBehaviour
 		}
 		else if (!Constants.SeasonBought)
 		{
-			purchaseInfo.SetActive(value: true);
+			purchaseInfo.SetActive(true);
 		}
 		else
 		{
-			purchaseInfo.SetActive(value: false);
+			purchaseInfo.SetActive(false);
 		}
 	}
 
@@ -481,13 +481,13 @@ public class LevelWindowManager : MonoBehaviour
 		{
 			DownloadingText.text = "Download";
 			snimationUpDown.enabled = false;
-			ComingSoonRegion.SetActive(value: true);
+			ComingSoonRegion.SetActive(true);
 		}
 		else
 		{
 			DownloadingText.text = "0.99$";
 			snimationUpDown.enabled = true;
-			ComingSoonRegion.SetActive(value: false);
+			ComingSoonRegion.SetActive(false);
 			int rewardedVideoCount = PreferenceManager.getRewardedVideoCount();
 			if (PreferenceManager.getFirstTimeSeen())
 			{
@@ -505,13 +505,13 @@ public class LevelWindowManager : MonoBehaviour
 	{
 		if (state)
 		{
-			RewardedButton.SetActive(value: true);
+			RewardedButton.SetActive(true);
 			snimationUpDown.enabled = false;
 			DLC_DownloadMission.transform.localScale = new Vector3(0.6f, 0.6f, 0.6f);
 		}
 		else
 		{
-			RewardedButton.SetActive(value: false);
+			RewardedButton.SetActive(false);
 			DLC_DownloadMission.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
 		}
 	}
@@ -649,13 +649,13 @@ public class LevelWindowManager : MonoBehaviour
 		UpdateArrowButtons();
 		foreach (GameObject modelCamera in _3DModelsCameras)
 		{
-			modelCamera.SetActive(value: false);
+			modelCamera.SetActive(false);
 		}
-		RenderPlane.SetActive(value: false);
-		StartButton.SetActive(value: true);
-		DLC_DownloadMission.SetActive(value: false);
-		bossOverlay.SetActive(value: false);
-		EndlessOverlay.SetActive(value: false);
+		RenderPlane.SetActive(false);
+		StartButton.SetActive(true);
+		DLC_DownloadMission.SetActive(false);
+		bossOverlay.SetActive(false);
+		EndlessOverlay.SetActive(false);
 		DisableSpecialOffersPanel();
 		AnimatePanelsOnScreenView();
 	}
@@ -668,10 +668,10 @@ public class LevelWindowManager : MonoBehaviour
 		UpdateLevelInfo(BossLevelInfo, SingeltonBase<LevelInfoManager>.Instance.SelectedBossLevel, MissionTitle, MissionTarget, MissionDescription);
 		UpdateArrowButtons();
 		Update3DModelCamera();
-		StartButton.SetActive(value: true);
-		DLC_DownloadMission.SetActive(value: false);
-		bossOverlay.SetActive(value: false);
-		EndlessOverlay.SetActive(value: false);
+		StartButton.SetActive(true);
+		DLC_DownloadMission.SetActive(false);
+		bossOverlay.SetActive(false);
+		EndlessOverlay.SetActive(false);
 		DisableSpecialOffersPanel();
 		AnimatePanelsOnScreenView();
 	}
@@ -680,12 +680,12 @@ public class LevelWindowManager : MonoBehaviour
 	{
 		foreach (GameObject modelCamera in _3DModelsCameras)
 		{
-			modelCamera.SetActive(value: false);
+			modelCamera.SetActive(false);
 		}
 		// SelectedBossLevel is 1-based, so boss level 1 uses camera 0. _3DModelsCameras needs at
 		// least as many entries as boss levels.
-		_3DModelsCameras[SingeltonBase<LevelInfoManager>.Instance.SelectedBossLevel - 1].SetActive(value: true);
-		RenderPlane.SetActive(value: true);
+		_3DModelsCameras[SingeltonBase<LevelInfoManager>.Instance.SelectedBossLevel - 1].SetActive(true);
+		RenderPlane.SetActive(true);
 	}
 
 	public void onEndlessMissionsClicked()
@@ -697,11 +697,11 @@ public class LevelWindowManager : MonoBehaviour
 		setDisabledButtons(2);
 		setSelectedButton(2);
 		SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType = LevelInfoManager.LevelType.Endless;
-		RenderPlane.SetActive(value: false);
-		StartButton.SetActive(value: true);
-		DLC_DownloadMission.SetActive(value: false);
-		bossOverlay.SetActive(value: false);
-		EndlessOverlay.SetActive(value: false);
+		RenderPlane.SetActive(false);
+		StartButton.SetActive(true);
+		DLC_DownloadMission.SetActive(false);
+		bossOverlay.SetActive(false);
+		EndlessOverlay.SetActive(false);
 		DisableSpecialOffersPanel();
 		AnimatePanelsOnScreenView();
 	}
@@ -884,12 +884,12 @@ public class LevelWindowManager : MonoBehaviour
 		UpdateArrowButtons();
 		foreach (GameObject modelCamera in _3DModelsCameras)
 		{
-			modelCamera.SetActive(value: false);
+			modelCamera.SetActive(false);
 		}
-		RenderPlane.SetActive(value: false);
+		RenderPlane.SetActive(false);
 		checkDlCDownloadStatus();
-		bossOverlay.SetActive(value: false);
-		EndlessOverlay.SetActive(value: false);
+		bossOverlay.SetActive(false);
+		EndlessOverlay.SetActive(false);
 		DisableSpecialOffersPanel();
 		AnimatePanelsOnScreenView();
 		RewardedVideoDialog.MoveToPostion(1, oneframe: false, 0.1f);
@@ -900,21 +900,21 @@ public class LevelWindowManager : MonoBehaviour
 		setDisabledButtons(3);
 		setSelectedButton(3);
 		SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType = LevelInfoManager.LevelType.SpecialOffer;
-		StartButton.SetActive(value: false);
-		DLC_DownloadMission.SetActive(value: false);
-		BuyButton.SetActive(value: true);
+		StartButton.SetActive(false);
+		DLC_DownloadMission.SetActive(false);
+		BuyButton.SetActive(true);
 		discountedGunData = SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject;
 		// Only the offered gun's model is active. Its index must be within GunsModels.
 		for (int i = 0; i < GunsModels.Length; i++)
 		{
 			if (i == discountedGunData.gunModelIndex)
 			{
-				GunsModels[discountedGunData.gunModelIndex].SetActive(value: true);
+				GunsModels[discountedGunData.gunModelIndex].SetActive(true);
 				UpdateSpecialOfferTextMeshes(discountedGunData);
 			}
 			else
 			{
-				GunsModels[i].SetActive(value: false);
+				GunsModels[i].SetActive(false);
 			}
 		}
 		AnimatePanelsOnScreenView();
@@ -923,7 +923,7 @@ public class LevelWindowManager : MonoBehaviour
 
 	public void DisableSpecialOffersPanel()
 	{
-		BuyButton.SetActive(value: false);
+		BuyButton.SetActive(false);
 		SpecialOfferPanel.MoveToPostion(1, oneframe: false, 0f);
 	}
 
@@ -941,11 +941,11 @@ public class LevelWindowManager : MonoBehaviour
 			storeScript.DiscountedPrice = discountedGunData.DiscountedPrice;
 			storeScript.OnBuyGun();
 			CongratsPanel.MoveToPostion(0, oneframe: false, 0f);
-			RewardGuns[discountedGunData.gunModelIndex].SetActive(value: true);
+			RewardGuns[discountedGunData.gunModelIndex].SetActive(true);
 			RewardAmount.text = string.Empty;
 			RewardType.text = string.Empty;
 			GunBuyRewradDescription.text = "Gun successfully bought";
-			rewardIcon.SetActive(value: false);
+			rewardIcon.SetActive(false);
 			storeScript.OnSelectGun();
 			onNormalMissionsClicked();
 			// LastIAPClaimed is raised before the next discount is calculated.
@@ -1124,12 +1124,12 @@ public class LevelWindowManager : MonoBehaviour
 		{
 			if (levelData.MissionImage)
 			{
-				levelData.MissionImage.SetActive(value: false);
+				levelData.MissionImage.SetActive(false);
 			}
 		}
 		if (levelInfoObject._LevelData[LvlNum - 1].MissionImage)
 		{
-			levelInfoObject._LevelData[LvlNum - 1].MissionImage.SetActive(value: true);
+			levelInfoObject._LevelData[LvlNum - 1].MissionImage.SetActive(true);
 		}
 	}
 
@@ -1143,22 +1143,22 @@ public class LevelWindowManager : MonoBehaviour
 		{
 			if (j == i)
 			{
-				DisabledButtons[j].SetActive(value: false);
+				DisabledButtons[j].SetActive(false);
 			}
 			else
 			{
-				DisabledButtons[j].SetActive(value: true);
+				DisabledButtons[j].SetActive(true);
 			}
 		}
 		if (SingeltonBase<LevelInfoManager>.Instance.UnlockedSniperLevel < SingeltonBase<LevelInfoManager>.Instance.UnlockBossAt)
 		{
-			DisabledButtons[1].SetActive(value: false);
-			BossLockedButton.SetActive(value: true);
+			DisabledButtons[1].SetActive(false);
+			BossLockedButton.SetActive(true);
 		}
 		if (SingeltonBase<LevelInfoManager>.Instance.UnlockedSniperLevel < SingeltonBase<LevelInfoManager>.Instance.UnlockEndlessAt)
 		{
-			DisabledButtons[2].SetActive(value: false);
-			EndlessLockedButton.SetActive(value: true);
+			DisabledButtons[2].SetActive(false);
+			EndlessLockedButton.SetActive(true);
 		}
 	}
 
@@ -1168,11 +1168,11 @@ public class LevelWindowManager : MonoBehaviour
 		{
 			if (j == i)
 			{
-				SelectedButtons[j].SetActive(value: true);
+				SelectedButtons[j].SetActive(true);
 			}
 			else
 			{
-				SelectedButtons[j].SetActive(value: false);
+				SelectedButtons[j].SetActive(false);
 			}
 		}
 	}
@@ -1254,12 +1254,12 @@ public class LevelWindowManager : MonoBehaviour
 			onBossMissionsClicked();
 			return;
 		}
-		bossOverlay.SetActive(value: true);
+		bossOverlay.SetActive(true);
 		// The count shown is one below the unlock threshold. UnlockBossAt = 10 with 1 boss
 		// unlocked shows "Play 14".
 		bossOverlayText.text = "Play " + (SingeltonBase<LevelInfoManager>.Instance.UnlockBossAt + 5 * SingeltonBase<LevelInfoManager>.Instance.NumOfBossesUnlocked - 1) + " Missions to unlock";
-		StartButton.SetActive(value: false);
-		DLC_DownloadMission.SetActive(value: false);
+		StartButton.SetActive(false);
+		DLC_DownloadMission.SetActive(false);
 		UpdateLevelInfo(BossLevelInfo, SingeltonBase<LevelInfoManager>.Instance.SelectedBossLevel, MissionTitle, MissionTarget, MissionDescription);
 		DisableSpecialOffersPanel();
 		SpecialOfferPanel.MoveToPostion(1, oneframe: false, 0.1f);
@@ -1282,11 +1282,11 @@ public class LevelWindowManager : MonoBehaviour
 			onEndlessMissionsClicked();
 			return;
 		}
-		EndlessOverlay.SetActive(value: true);
+		EndlessOverlay.SetActive(true);
 		// Shows UnlockEndlessAt − 1. For example, 20 shows "Play 19".
 		EndlessOverlayText.text = "Play " + (SingeltonBase<LevelInfoManager>.Instance.UnlockEndlessAt - 1) + " Missions to unlock";
-		StartButton.SetActive(value: false);
-		DLC_DownloadMission.SetActive(value: false);
+		StartButton.SetActive(false);
+		DLC_DownloadMission.SetActive(false);
 		DisableSpecialOffersPanel();
 		SpecialOfferPanel.MoveToPostion(1, oneframe: false, 0.1f);
 		MissionsPanel.MoveToPostion(1, oneframe: false, 0.1f);
