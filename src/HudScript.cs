@@ -40,7 +40,7 @@ public class HudScript : MonoBehaviour
     public GameObject zoomScope;
     #endregion
 
-    #region Private Variablesx
+    #region Private Variables
     private bool isSloMoAllowed = true;
     private bool isShieldOn, isAirstrikeOn;
     private float currentPower;
@@ -625,7 +625,7 @@ public class HudScript : MonoBehaviour
     public void disableEnableHudCamera () {
         hudCamera.enabled = false;
         hudCamera.enabled = true;
-        hudCamera.GetComponent<Camera> ().cullingMask |= 1 << (LayerMask.NameToLayer ("HUDLayer") & 31);
+        hudCamera.GetComponent<Camera> ().cullingMask |= 1 << LayerMask.NameToLayer ("HUDLayer");
     }
 
     private void OnApplicationQuit () {
