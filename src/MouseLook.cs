@@ -1329,8 +1329,8 @@ public class MouseLook : MonoBehaviour
         // Near-frozen time for the kill-shot cinematic. The bullet tween uses estimated time, so
         // it keeps moving however low timeScale gets.
         Time.timeScale = 0.005f;
-        // Holds pause off while the cinematic runs. Line 1338 releases it again once time is back
-        // to 1.
+        // Holds pause off while the cinematic runs. The end of killShot releases it again once time
+        // is back to 1.
         Constants.DontPause = true;
         Vector3 pos = new Vector3(hit.point.x, hit.point.y + 0.1f, hit.point.z);
         // The position is read before the null check on the next line, so a missing killShotBullet
