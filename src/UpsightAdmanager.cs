@@ -17,7 +17,7 @@ public class UpsightAdmanager : MonoBehaviour
 
 	private void Start()
 	{
-		Object.DontDestroyOnLoad(base.gameObject);
+		Object.DontDestroyOnLoad(gameObject);
 		// Only the Android token and secret are passed here; the iOS fields are never read in this
 		// class.
 		Upsight.init(androidAppToken, androidAppSecret, null);
