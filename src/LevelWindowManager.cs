@@ -190,10 +190,10 @@ public class LevelWindowManager : MonoBehaviour
 
 	public void comingSoonPanalDlc()
 	{
-		comingSoonPanal.MoveToPostion(0, oneframe: false, 0.1f);
+		comingSoonPanal.MoveToPostion(0, false, 0.1f);
 		if (DLCMissionsButton.gameObject.activeSelf)
 		{
-			DLCMissionsButton.MoveToPostion(1, oneframe: false, 0.1f);
+			DLCMissionsButton.MoveToPostion(1, false, 0.1f);
 		}
 		Constants.isComingSoon = true;
 	}
@@ -224,8 +224,8 @@ public class LevelWindowManager : MonoBehaviour
 		DownloadingBar.SetActive(true);
 		RightArrowEpisode.SetActive(false);
 		LeftArrowEpisode.SetActive(true);
-		USM_MissionsScreen.MoveToPostion(1, oneframe: false, 0f);
-		DLC_craft_MissionsScreen.MoveToPostion(0, oneframe: false, 0f);
+		USM_MissionsScreen.MoveToPostion(1, false, 0f);
+		DLC_craft_MissionsScreen.MoveToPostion(0, false, 0f);
 	}
 
 	/// <summary>
@@ -240,7 +240,7 @@ public class LevelWindowManager : MonoBehaviour
 		ComingSoonRegion.SetActive(true);
 		snimationUpDown.enabled = false;
 		purchaseInfo.SetActive(false);
-		ActiveRewardedVideoButton(state: false);
+		ActiveRewardedVideoButton(false);
 		RewardedVideoCancelDialog();
 		SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:Region2:EpisodeBuyPressed:InappSuccess");
 	}
@@ -278,9 +278,9 @@ public class LevelWindowManager : MonoBehaviour
 	public void InAppFailedOfferRewardedVideo()
 	{
 		currentVideoCount = PreferenceManager.getRewardedVideoCount();
-		ActiveRewardedVideoButton(state: true);
+		ActiveRewardedVideoButton(true);
 		purchaseInfo.SetActive(false);
-		RewardedVideoDialog.MoveToPostion(0, oneframe: false, 0.1f);
+		RewardedVideoDialog.MoveToPostion(0, false, 0.1f);
 		if (!RVCoroutineWorking)
 		{
 			StartCoroutine(ShowRewardedVideoButton_fn());
@@ -291,7 +291,7 @@ public class LevelWindowManager : MonoBehaviour
 	public void OnRewardedVideoClicked()
 	{
 		purchaseInfo.SetActive(false);
-		RewardedVideoDialog.MoveToPostion(0, oneframe: false, 0.1f);
+		RewardedVideoDialog.MoveToPostion(0, false, 0.1f);
 		if (!RVCoroutineWorking)
 		{
 			StartCoroutine(ShowRewardedVideoButton_fn());
@@ -301,7 +301,7 @@ public class LevelWindowManager : MonoBehaviour
 
 	public void RewardedVideoCancelDialog()
 	{
-		RewardedVideoDialog.MoveToPostion(1, oneframe: false, 0.1f);
+		RewardedVideoDialog.MoveToPostion(1, false, 0.1f);
 		// Closing the dialog after enough videos have been watched still unlocks the episode.
 		if (PreferenceManager.getRewardedVideoCount() >= Constants.TotalRewardedVideoCount)
 		{
@@ -317,7 +317,7 @@ public class LevelWindowManager : MonoBehaviour
 	{
 		if (PreferenceManager.getRewardedVideoCount() >= Constants.TotalRewardedVideoCount)
 		{
-			RewardedVideoDialog.MoveToPostion(1, oneframe: false, 0.1f);
+			RewardedVideoDialog.MoveToPostion(1, false, 0.1f);
 			RewardedVideoSetCompleted();
 			SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:Region2:RewardedVideoScreen:OnUnlockPressed");
 		}
@@ -329,7 +329,7 @@ public class LevelWindowManager : MonoBehaviour
 	/// </summary>
 	public void RewardedVideoSetCompleted()
 	{
-		ActiveRewardedVideoButton(state: false);
+		ActiveRewardedVideoButton(false);
 		DownloadDataDlc();
 		ComingSoonRegion.SetActive(true);
 		snimationUpDown.enabled = false;
@@ -362,7 +362,7 @@ public class LevelWindowManager : MonoBehaviour
 	{
 		if (TapdaqRewardedVideoController == null)
 		{
-			TapdaqRewardedVideoController = UnityEngine.Object.FindObjectOfType<RewardedVideoController>();
+			TapdaqRewardedVideoController = FindObjectOfType<RewardedVideoController>();
 		}
 		// Marks the next rewarded video as belonging to the episode unlock, not to other rewards.
 		RewardedVideoController.IsDLRewardedVideo = true;
@@ -397,7 +397,7 @@ public class LevelWindowManager : MonoBehaviour
 		yield return new WaitForSeconds(1f);
 		if (TapdaqRewardedVideoController == null)
 		{
-			TapdaqRewardedVideoController = UnityEngine.Object.FindObjectOfType<RewardedVideoController>();
+			TapdaqRewardedVideoController = FindObjectOfType<RewardedVideoController>();
 		}
 		RVCoroutineWorking = true;
 		currentVideoCount = PreferenceManager.getRewardedVideoCount();
@@ -469,8 +469,8 @@ public class LevelWindowManager : MonoBehaviour
 		ArrowInit();
 		RightArrowEpisode.SetActive(false);
 		LeftArrowEpisode.SetActive(true);
-		USM_MissionsScreen.MoveToPostion(1, oneframe: false, 0f);
-		DLC_craft_MissionsScreen.MoveToPostion(0, oneframe: false, 0f);
+		USM_MissionsScreen.MoveToPostion(1, false, 0f);
+		DLC_craft_MissionsScreen.MoveToPostion(0, false, 0f);
 		onDLCMissionsClicked();
 		if (Constants.shouldAnimate)
 		{
@@ -491,7 +491,7 @@ public class LevelWindowManager : MonoBehaviour
 			int rewardedVideoCount = PreferenceManager.getRewardedVideoCount();
 			if (PreferenceManager.getFirstTimeSeen())
 			{
-				ActiveRewardedVideoButton(state: true);
+				ActiveRewardedVideoButton(true);
 			}
 		}
 		SingeltonBase<GAManager>.Instance.LogDesignEvent("MainMenu:Region2:Region2Display");
@@ -518,8 +518,8 @@ public class LevelWindowManager : MonoBehaviour
 
 	public void OutAll()
 	{
-		USM_MissionsScreen.MoveToPostion(1, oneframe: false, 0f);
-		DLC_craft_MissionsScreen.MoveToPostion(1, oneframe: false, 0f);
+		USM_MissionsScreen.MoveToPostion(1, false, 0f);
+		DLC_craft_MissionsScreen.MoveToPostion(1, false, 0f);
 	}
 
 	public void OnGoToUSM_Missions_UI()
@@ -538,8 +538,8 @@ public class LevelWindowManager : MonoBehaviour
 			RightArrowEpisode.SetActive(true);
 		}
 		LeftArrowEpisode.SetActive(false);
-		USM_MissionsScreen.MoveToPostion(0, oneframe: false, 0f);
-		DLC_craft_MissionsScreen.MoveToPostion(1, oneframe: false, 0f);
+		USM_MissionsScreen.MoveToPostion(0, false, 0f);
+		DLC_craft_MissionsScreen.MoveToPostion(1, false, 0f);
 		onNormalMissionsClicked();
 		DLC_DownloadMission.SetActive(false);
 		StartButton.SetActive(true);
@@ -607,8 +607,8 @@ public class LevelWindowManager : MonoBehaviour
 			// Five boss levels fill the bar. For example, 3 completed gives 0.6.
 			BossFillBar.transform.localScale = new Vector3(SingeltonBase<LevelInfoManager>.Instance.BossLevelsCompleted / 5f, 1f, 1f);
 		}
-		discountManager = UnityEngine.Object.FindObjectOfType<SmartDiscountManager>();
-		storeScript = UnityEngine.Object.FindObjectOfType<NewStoreScript>();
+		discountManager = FindObjectOfType<SmartDiscountManager>();
+		storeScript = FindObjectOfType<NewStoreScript>();
 		// RunningOfferObject and GunFound are read one frame later than the lookups above.
 		yield return new WaitForEndOfFrame();
 		discountedGunData = SingeltonBase<SmartDiscountManager>.Instance.RunningOfferObject;
@@ -620,7 +620,7 @@ public class LevelWindowManager : MonoBehaviour
 			DisabledButtons[3].GetComponent<BoxCollider>().enabled = false;
 			SpecialOfferTimer.text = "--:--";
 		}
-		TapdaqRewardedVideoController = UnityEngine.Object.FindObjectOfType<RewardedVideoController>();
+		TapdaqRewardedVideoController = FindObjectOfType<RewardedVideoController>();
 	}
 
 	private void Update()
@@ -745,7 +745,7 @@ public class LevelWindowManager : MonoBehaviour
 	{
 		if (StatusLoader == null)
 		{
-			StatusLoader = UnityEngine.Object.FindObjectOfType<DLC_Status_Loader>();
+			StatusLoader = FindObjectOfType<DLC_Status_Loader>();
 		}
 		// EnvReady is subscribed before the request so that the loaded environment is delivered to
 		// it. EnvReady unsubscribes itself after one call.
@@ -758,7 +758,7 @@ public class LevelWindowManager : MonoBehaviour
 	{
 		if (StatusLoader == null)
 		{
-			StatusLoader = UnityEngine.Object.FindObjectOfType<DLC_Status_Loader>();
+			StatusLoader = FindObjectOfType<DLC_Status_Loader>();
 		}
 		return StatusLoader.getPercentage();
 	}
@@ -767,7 +767,7 @@ public class LevelWindowManager : MonoBehaviour
 	{
 		if (StatusLoader == null)
 		{
-			StatusLoader = UnityEngine.Object.FindObjectOfType<DLC_Status_Loader>();
+			StatusLoader = FindObjectOfType<DLC_Status_Loader>();
 		}
 		// A download this screen already follows keeps its one handler and progress loop.
 		if (Progressflag)
@@ -783,7 +783,7 @@ public class LevelWindowManager : MonoBehaviour
 	{
 		if (StatusLoader == null)
 		{
-			StatusLoader = UnityEngine.Object.FindObjectOfType<DLC_Status_Loader>();
+			StatusLoader = FindObjectOfType<DLC_Status_Loader>();
 		}
 		return StatusLoader.isAllAssetsLoaded();
 	}
@@ -792,7 +792,7 @@ public class LevelWindowManager : MonoBehaviour
 	{
 		if (StatusLoader == null)
 		{
-			StatusLoader = UnityEngine.Object.FindObjectOfType<DLC_Status_Loader>();
+			StatusLoader = FindObjectOfType<DLC_Status_Loader>();
 		}
 		return StatusLoader.isDownloading;
 	}
@@ -805,7 +805,7 @@ public class LevelWindowManager : MonoBehaviour
 		string bundleName = "level" + levelNum + "_craft";
 		if (StatusLoader == null)
 		{
-			StatusLoader = UnityEngine.Object.FindObjectOfType<DLC_Status_Loader>();
+			StatusLoader = FindObjectOfType<DLC_Status_Loader>();
 		}
 		return StatusLoader.isAssetDownloaded(bundleName);
 	}
@@ -822,7 +822,7 @@ public class LevelWindowManager : MonoBehaviour
 		string bundleName = "level" + levelNum + "_craft";
 		if (StatusLoader == null)
 		{
-			StatusLoader = UnityEngine.Object.FindObjectOfType<DLC_Status_Loader>();
+			StatusLoader = FindObjectOfType<DLC_Status_Loader>();
 		}
 		StatusLoader.DownloadAssetOnDemand(bundleName);
 		// OnDemandAssetDownloaded rebuilds the episode view and then detaches itself.
@@ -850,7 +850,7 @@ public class LevelWindowManager : MonoBehaviour
 			{
 				if (StatusLoader == null)
 				{
-					StatusLoader = UnityEngine.Object.FindObjectOfType<DLC_Status_Loader>();
+					StatusLoader = FindObjectOfType<DLC_Status_Loader>();
 				}
 				BundleLoaderManager.OnGameObjectInt += EnvReady;
 				StatusLoader.showDownloadedAsset(mAssetbundleNames.GetAssetBundleNameS(mAssetbundleNames.AssetBundleName.Env_Craft));
@@ -892,7 +892,7 @@ public class LevelWindowManager : MonoBehaviour
 		EndlessOverlay.SetActive(false);
 		DisableSpecialOffersPanel();
 		AnimatePanelsOnScreenView();
-		RewardedVideoDialog.MoveToPostion(1, oneframe: false, 0.1f);
+		RewardedVideoDialog.MoveToPostion(1, false, 0.1f);
 	}
 
 	public void onSpecialOffersClicked()
@@ -924,7 +924,7 @@ public class LevelWindowManager : MonoBehaviour
 	public void DisableSpecialOffersPanel()
 	{
 		BuyButton.SetActive(false);
-		SpecialOfferPanel.MoveToPostion(1, oneframe: false, 0f);
+		SpecialOfferPanel.MoveToPostion(1, false, 0f);
 	}
 
 	/// <summary>
@@ -940,7 +940,7 @@ public class LevelWindowManager : MonoBehaviour
 			storeScript.gunMoveCounter = discountedGunData.GunId;
 			storeScript.DiscountedPrice = discountedGunData.DiscountedPrice;
 			storeScript.OnBuyGun();
-			CongratsPanel.MoveToPostion(0, oneframe: false, 0f);
+			CongratsPanel.MoveToPostion(0, false, 0f);
 			RewardGuns[discountedGunData.gunModelIndex].SetActive(true);
 			RewardAmount.text = string.Empty;
 			RewardType.text = string.Empty;
@@ -1262,16 +1262,16 @@ public class LevelWindowManager : MonoBehaviour
 		DLC_DownloadMission.SetActive(false);
 		UpdateLevelInfo(BossLevelInfo, SingeltonBase<LevelInfoManager>.Instance.SelectedBossLevel, MissionTitle, MissionTarget, MissionDescription);
 		DisableSpecialOffersPanel();
-		SpecialOfferPanel.MoveToPostion(1, oneframe: false, 0.1f);
-		EndlessPanelTween.MoveToPostion(1, oneframe: false, 0.1f);
+		SpecialOfferPanel.MoveToPostion(1, false, 0.1f);
+		EndlessPanelTween.MoveToPostion(1, false, 0.1f);
 		if (DLCMissionsButton.gameObject.activeSelf)
 		{
-			DLCMissionsButton.MoveToPostion(1, oneframe: false, 0.1f);
+			DLCMissionsButton.MoveToPostion(1, false, 0.1f);
 		}
 		// Slides out and back in so the panel visibly refreshes even when it is already shown.
-		MissionsPanel.MoveToPostion(1, oneframe: false, 0.1f, delegate
+		MissionsPanel.MoveToPostion(1, false, 0.1f, delegate
 		{
-			MissionsPanel.MoveToPostion(0, oneframe: false, 0.1f);
+			MissionsPanel.MoveToPostion(0, false, 0.1f);
 		});
 	}
 
@@ -1288,13 +1288,13 @@ public class LevelWindowManager : MonoBehaviour
 		StartButton.SetActive(false);
 		DLC_DownloadMission.SetActive(false);
 		DisableSpecialOffersPanel();
-		SpecialOfferPanel.MoveToPostion(1, oneframe: false, 0.1f);
-		MissionsPanel.MoveToPostion(1, oneframe: false, 0.1f);
+		SpecialOfferPanel.MoveToPostion(1, false, 0.1f);
+		MissionsPanel.MoveToPostion(1, false, 0.1f);
 		if (DLCMissionsButton.gameObject.activeSelf)
 		{
-			DLCMissionsButton.MoveToPostion(1, oneframe: false, 0.1f);
+			DLCMissionsButton.MoveToPostion(1, false, 0.1f);
 		}
-		EndlessPanelTween.MoveToPostion(0, oneframe: false, 0.1f);
+		EndlessPanelTween.MoveToPostion(0, false, 0.1f);
 	}
 
 	public void UpdateSpecialOfferTextMeshes(SmartDiscountManager.DiscountedGunData discountedGunData)
@@ -1312,65 +1312,65 @@ public class LevelWindowManager : MonoBehaviour
 
 	private void RegularMissionsIn()
 	{
-		MissionsPanel.MoveToPostion(0, oneframe: false, 0.1f);
+		MissionsPanel.MoveToPostion(0, false, 0.1f);
 	}
 
 	public void AnimatePanelsOnScreenView()
 	{
 		if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Missions)
 		{
-			SpecialOfferPanel.MoveToPostion(1, oneframe: false, 0.1f);
+			SpecialOfferPanel.MoveToPostion(1, false, 0.1f);
 			// The string must match the method name RegularMissionsIn. The 0.5 s delay lets the
 			// other panels slide out first.
 			Invoke("RegularMissionsIn", 0.5f);
-			EndlessPanelTween.MoveToPostion(1, oneframe: false, 0.1f);
+			EndlessPanelTween.MoveToPostion(1, false, 0.1f);
 			if (DLCMissionsButton.gameObject.activeSelf)
 			{
-				DLCMissionsButton.MoveToPostion(1, oneframe: false, 0.1f);
+				DLCMissionsButton.MoveToPostion(1, false, 0.1f);
 			}
 		}
 		else if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Boss)
 		{
-			SpecialOfferPanel.MoveToPostion(1, oneframe: false, 0.1f);
-			EndlessPanelTween.MoveToPostion(1, oneframe: false, 0.1f);
+			SpecialOfferPanel.MoveToPostion(1, false, 0.1f);
+			EndlessPanelTween.MoveToPostion(1, false, 0.1f);
 			if (DLCMissionsButton.gameObject.activeSelf)
 			{
-				DLCMissionsButton.MoveToPostion(1, oneframe: false, 0.1f);
+				DLCMissionsButton.MoveToPostion(1, false, 0.1f);
 			}
-			MissionsPanel.MoveToPostion(1, oneframe: false, 0.1f, delegate
+			MissionsPanel.MoveToPostion(1, false, 0.1f, delegate
 			{
-				MissionsPanel.MoveToPostion(0, oneframe: false, 0.1f);
+				MissionsPanel.MoveToPostion(0, false, 0.1f);
 			});
 		}
 		else if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.Endless)
 		{
-			SpecialOfferPanel.MoveToPostion(1, oneframe: false, 0.1f);
-			MissionsPanel.MoveToPostion(1, oneframe: false, 0.1f);
+			SpecialOfferPanel.MoveToPostion(1, false, 0.1f);
+			MissionsPanel.MoveToPostion(1, false, 0.1f);
 			if (DLCMissionsButton.gameObject.activeSelf)
 			{
-				DLCMissionsButton.MoveToPostion(1, oneframe: false, 0.1f);
+				DLCMissionsButton.MoveToPostion(1, false, 0.1f);
 			}
-			EndlessPanelTween.MoveToPostion(0, oneframe: false, 0.1f);
+			EndlessPanelTween.MoveToPostion(0, false, 0.1f);
 		}
 		else if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.SpecialOffer)
 		{
-			MissionsPanel.MoveToPostion(1, oneframe: false, 0.1f);
-			EndlessPanelTween.MoveToPostion(1, oneframe: false, 0.1f);
-			SpecialOfferPanel.MoveToPostion(0, oneframe: false, 0.1f);
+			MissionsPanel.MoveToPostion(1, false, 0.1f);
+			EndlessPanelTween.MoveToPostion(1, false, 0.1f);
+			SpecialOfferPanel.MoveToPostion(0, false, 0.1f);
 			if (DLCMissionsButton.gameObject.activeSelf)
 			{
-				DLCMissionsButton.MoveToPostion(1, oneframe: false, 0.1f);
+				DLCMissionsButton.MoveToPostion(1, false, 0.1f);
 			}
 		}
 		else if (SingeltonBase<LevelInfoManager>.Instance.SelectedLevelType == LevelInfoManager.LevelType.DLC)
 		{
-			MissionsPanel.MoveToPostion(1, oneframe: false, 0.1f);
-			EndlessPanelTween.MoveToPostion(1, oneframe: false, 0.1f);
-			SpecialOfferPanel.MoveToPostion(1, oneframe: false, 0.1f);
+			MissionsPanel.MoveToPostion(1, false, 0.1f);
+			EndlessPanelTween.MoveToPostion(1, false, 0.1f);
+			SpecialOfferPanel.MoveToPostion(1, false, 0.1f);
 			// The DLC missions button slides in after 1.6 s. The string must match
 			// DLCMissionsCall.
 			Invoke("DLCMissionsCall", 1.6f);
-			comingSoonPanal.MoveToPostion(1, oneframe: false, 0.1f);
+			comingSoonPanal.MoveToPostion(1, false, 0.1f);
 			// Leaving the coming-soon view clears the flag set by comingSoonPanalDlc.
 			Constants.isComingSoon = false;
 		}
@@ -1380,7 +1380,7 @@ public class LevelWindowManager : MonoBehaviour
 	{
 		if (DLCMissionsButton.gameObject.activeSelf)
 		{
-			DLCMissionsButton.MoveToPostion(0, oneframe: false, 0.1f);
+			DLCMissionsButton.MoveToPostion(0, false, 0.1f);
 		}
 	}
 }
