@@ -64,7 +64,7 @@ namespace Play
 		{
 			Host.RegisterScene("Menu", MenuScene.Build);
 			Host.RegisterScene("LoadingScene", MenuScene.BuildLoading);
-			for (int i = 0; i < 30; i++)
+			for (int i = 0; i < LevelInfoManager.MissionCount; i++)
 				Gameplay("Level" + i);
 			for (int i = 1; i <= 5; i++)
 				Gameplay("Boss" + i);

@@ -21,7 +21,7 @@ public class LevelInfoManager : SingeltonBase<LevelInfoManager>
 	/// <summary>
 	/// The number of missions in episode 1.
 	/// </summary>
-	private const int MissionCount = 30;
+	public const int MissionCount = 30;
 
 	public LevelType SelectedLevelType { get; set; } = LevelType.Missions;
 

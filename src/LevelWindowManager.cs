@@ -597,7 +597,7 @@ public class LevelWindowManager : MonoBehaviour
 		}
 		// The bar fills over 30 missions with level 1 as empty. For example, UnlockedSniperLevel =
 		// 16 gives a scale of 15 / 30 = 0.5.
-		MissionsFillBar.transform.localScale = new Vector3((float)(SingeltonBase<LevelInfoManager>.Instance.UnlockedSniperLevel - 1) / 30f, 1f, 1f);
+		MissionsFillBar.transform.localScale = new Vector3((float)(SingeltonBase<LevelInfoManager>.Instance.UnlockedSniperLevel - 1) / LevelInfoManager.MissionCount, 1f, 1f);
 		if (SingeltonBase<LevelInfoManager>.Instance.UnlockedSniperLevel < SingeltonBase<LevelInfoManager>.Instance.UnlockBossAt)
 		{
 			BossFillBar.transform.localScale = new Vector3(0f, 1f, 1f);
