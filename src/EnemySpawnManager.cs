@@ -223,7 +223,7 @@ public class EnemySpawnManager : MonoBehaviour
             {
                 int id = sadLvlManager.generatePABEnemyId();
                 spawnEnemy(id);
-                if (id != 404 && id != -1)
+                if (id != SADLevelManager.NO_ENEMY && id != -1)
                     LMC.totalEnemyUnitsInScene++;
             }
 
@@ -247,7 +247,7 @@ public class EnemySpawnManager : MonoBehaviour
     private void spawnEnemySAD(int pEnemyType)
     {
         // An id of 404 spawns nothing.
-        if (pEnemyType == 404)
+        if (pEnemyType == SADLevelManager.NO_ENEMY)
             return;
 
         switch (pEnemyType)
@@ -299,7 +299,7 @@ public class EnemySpawnManager : MonoBehaviour
 
     private void spawnEnemyPAB(int pEnemyType)
     {
-        if (pEnemyType == 404)
+        if (pEnemyType == SADLevelManager.NO_ENEMY)
             return;
 
         // Each case asks for a start point and then one exit point of the same kind. This keeps

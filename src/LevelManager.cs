@@ -6,7 +6,7 @@ public class LevelManager
 {
 	public int generateEnemySpawnId()
 	{
-		return 404;
+		return SADLevelManager.NO_ENEMY;
 	}
 
 	public int[] getEnemySquad()

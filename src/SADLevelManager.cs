@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class SADLevelManager
 {
-	private const int NO_ENEMY = 404;
+	public const int NO_ENEMY = 404;
 
 	private int totalEnemies;
 	private int[] levelCounts;
